@@ -368,6 +368,12 @@ namespace QuadeTro
 
     public class OverShoot
     {
+        public enum OvershootType
+        {
+            HeatUp,
+            CoolDown
+        }
+
         public int Type;
         public double FluidQuantity;
         public double Slope1;

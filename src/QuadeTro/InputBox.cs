@@ -8,6 +8,11 @@ using System.Drawing;
 namespace QuadeTro 
 {
     /// <summary>
+    /// validation of the entered text: returns an error message, or "" to accept the input
+    /// </summary>
+    public delegate string InputBoxValidation(string text);
+
+    /// <summary>
     /// template for input (for renaming methods) and methodlist configuration
     /// </summary>
     class InputBox

@@ -5277,4 +5277,24 @@ namespace QuadeTro
     }
 #endregion Von Designer generierte Methode nicht ändern.
 
+    /// <summary>
+    /// radioButton back colour: the checked Mode item (Normal / Expert) gets a highlighted background
+    /// </summary>
+    class MyRenderer : ToolStripProfessionalRenderer
+    {
+        protected override void OnRenderMenuItemBackground(ToolStripItemRenderEventArgs e)
+        {
+            if (e.Item is ToolStripMenuItem item && item.Checked)
+            {
+                using (Brush brush = new SolidBrush(SystemColors.GradientActiveCaption))
+                {
+                    e.Graphics.FillRectangle(brush, new Rectangle(Point.Empty, e.Item.Size));
+                }
+            }
+            else
+            {
+                base.OnRenderMenuItemBackground(e);
+            }
+        }
+    }
 }//ende namespace
