@@ -480,11 +480,15 @@ namespace QuadeTro
             OverShoot osModel = null;//Search model depending on type FluidQuanty
             OverShoot os = null;
             int MTyp = -1;// (int)OverShoot.OvershootType.HeatUp, (int)OverShoot.OvershootType.CoolDown
-            // MTyp stays -1 unless the destination is above the start. The search below compares
-            // each model's Type with this value.
+            // A rising ramp takes a heat-up model, a falling one a cool-down model; MTyp stays -1
+            // for equal temperatures. The search below compares each model's Type with this value.
             if (TemperDest > TemperStart)
             {
                 MTyp = (int)OverShoot.OvershootType.HeatUp;
+            }
+            else if (TemperDest < TemperStart)
+            {
+                MTyp = (int)OverShoot.OvershootType.CoolDown;
             }
 
             //Search for model
@@ -1510,6 +1514,8 @@ namespace QuadeTro
                     tempMethodSet.DeleteAllMethods = true;
                 }
             }
+            // The delete list goes along; DeleteMethodsSpecified leaves it out under delete-all.
+            tempMethodSet.DeleteMethods = methodSet.DeleteMethods;
 
             //Check Methods
             for (int i = 0; i < methodSet.Methods.Count; i++)
@@ -2703,6 +2709,9 @@ namespace QuadeTro
             // first method's table.
             Source_DataTable.Add(Source_DataTable[0].Clone());
 
+            // Mono rebuilds the bound columns when the grid's handle is created, which would drop
+            // the column settings below, so the handle is created before the grid is bound.
+            IntPtr gridHandle = dataGridView.Handle;
             binding.DataSource = Source_DataTable[1];
             dataGridView.DataSource = binding;
 

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QuadeTro;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuadeTro.Tests
+{
+    /// <summary>
+    /// Runs the editor on one UI thread, as Program.Main does, and answers the modal dialogs that
+    /// the code under test opens: each handler gets the next dialog, an unanswered one is closed.
+    /// </summary>
+    static class Ui
+    {
+        static Control host;
+        static readonly Queue<Action<Form>> handlers = new Queue<Action<Form>>();
+        public static readonly List<string> Seen = new List<string>();
+
+        static void Start()
+        {
+            if (host != null) return;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                host = new Control();
+                host.CreateControl();
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => AnswerDialogs();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        public static T Run<T>(Func<T> f) { Start(); return (T)host.Invoke(f); }
+        public static void Run(Action a) { Start(); host.Invoke(a); }
+
+        /// <summary>the next modal dialog goes to this handler</summary>
+        public static void OnDialog(Action<Form> handler) { lock (handlers) handlers.Enqueue(handler); }
+
+        /// <summary>the next modal dialog is answered by the button with this text</summary>
+        public static void Click(string button) => OnDialog(f => Button(f, button).PerformClick());
+
+        public static Button Button(Control c, string text) =>
+            All<Button>(c).First(b => b.Text.Replace("&", "") == text);
+
+        public static IEnumerable<T> All<T>(Control c) where T : Control =>
+            c.Controls.Cast<Control>().SelectMany(x => (x is T t ? new[] { t } : new T[0]).Concat(All<T>(x)));
+
+        /// <summary>a new editor as Program.Main creates it, shown</summary>
+        public static ScriptEditor Editor()
+        {
+            return Run(() =>
+            {
+                foreach (var old in Application.OpenForms.OfType<ScriptEditor>().ToList()) old.Dispose();
+                Seen.Clear();
+                var editor = new ScriptEditor();
+                editor.Show();
+                Application.DoEvents();
+                return editor;
+            });
+        }
+
+        public static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
+
+        public static object Call(object o, string name, params object[] args) =>
+            Run(() => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null,
+                args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args));
+
+        static bool busy;
+        static void AnswerDialogs()
+        {
+            if (busy) return;
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+            if (dialog == null) return;
+            var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
+            Seen.Add(dialog.Text + "|" + text);
+            Action<Form> handler = null;
+            lock (handlers) if (handlers.Count > 0) handler = handlers.Dequeue();
+            busy = true;
+            try { if (handler != null) handler(dialog); else dialog.Close(); }
+            finally { busy = false; }
+        }
+    }
+}
