@@ -2714,6 +2714,27 @@ namespace QuadeTro
             IntPtr gridHandle = dataGridView.Handle;
             binding.DataSource = Source_DataTable[1];
             dataGridView.DataSource = binding;
+            // Mono adds the rows of the bound table without raising RowsAdded, so the step numbers
+            // and context menus are set here once the grid holds a row for each step.
+            ((CurrencyManager)dataGridView.BindingContext[binding]).ListChanged += delegate (object sender, System.ComponentModel.ListChangedEventArgs e)
+            {
+                if ((e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset)
+                    && dataGridView.Rows.Count > 0 && dataGridView.Rows.Count <= binding.Count + 1)
+                {
+                    // the row before the last first, as the handler sets the items of its menu
+                    dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(Math.Max(dataGridView.Rows.Count - 2, 0), 1));
+                    for (int i = 0; i < dataGridView.Rows.Count; i++)
+                        dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(i, 1));
+                }
+            };
+            // Mono's grid never raises RowValidating and RowValidated either: a row is validated
+            // here when it is left, and redrawn when it passes.
+            dataGridView.RowLeave += delegate (object sender, DataGridViewCellEventArgs e)
+            {
+                DataGridViewCellCancelEventArgs args = new DataGridViewCellCancelEventArgs(e.ColumnIndex, e.RowIndex);
+                dataGridView_RowValidating(dataGridView, args);
+                if (!args.Cancel) dataGridView_RowValidated(dataGridView, e);
+            };
 
             //spaltenbreite
             dataGridView.Columns[COLNAME_STEP].Width = 50;

@@ -76,19 +76,18 @@ namespace QuadeTro.Tests
             Run(() => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null,
                 args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args));
 
-        static bool busy;
+        static readonly HashSet<Form> answering = new HashSet<Form>();
         static void AnswerDialogs()
         {
-            if (busy) return;
-            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !answering.Contains(f));
             if (dialog == null) return;
             var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog);
             Seen.Add(dialog.Text + "|" + text);
             Action<Form> handler = null;
             lock (handlers) if (handlers.Count > 0) handler = handlers.Dequeue();
-            busy = true;
+            answering.Add(dialog);
             try { if (handler != null) handler(dialog); else dialog.Close(); }
-            finally { busy = false; }
+            finally { answering.Remove(dialog); }
         }
     }
 }
