@@ -73,8 +73,8 @@ namespace QuadeTro.Tests
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
 
         public static object Call(object o, string name, params object[] args) =>
-            Run(() => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null,
-                args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args));
+            Run(() => o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args));
 
         static readonly HashSet<Form> answering = new HashSet<Form>();
         static void AnswerDialogs()
