@@ -44,7 +44,7 @@ namespace QuadeTro
                 "ramp time + plateau time: at least 1 s\n" +
                 "overshoot temperature: at most 12 K\n" +
                 "overshoot time: at most 9 s\n" +
-                "go to step: at most its own step\n" +
+                "go to step: a step before its own\n" +
                 "loops: at most 100\n" +
                 "PID set: 1 to 9\n" +
                 "LID temperature: 30 to 115 °C\n" +
