@@ -2721,7 +2721,7 @@ namespace QuadeTro
                 if ((e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset)
                     && dataGridView.Rows.Count > 0 && dataGridView.Rows.Count <= binding.Count + 1)
                 {
-                    // the row before the last first, as the handler sets the items of its menu
+                    // the handler shows the menu items of the row before the last, so that row gets its menu first
                     dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(Math.Max(dataGridView.Rows.Count - 2, 0), 1));
                     for (int i = 0; i < dataGridView.Rows.Count; i++)
                         dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(i, 1));
