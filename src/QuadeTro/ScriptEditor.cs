@@ -1811,7 +1811,10 @@ namespace QuadeTro
                 EndEdit(); //end Edit so that Data could be updated to the lists (set and table)
 
                 bCheckError = false;
-                if (Check_Input_dvg(true)) { bCheckError = false; }
+                // Leaving a method whose table is incomplete is refused. The table is checked, as the
+                // grid may already be hidden for a pre-method. A pre-method has no table, and a method
+                // just added is already the active one, so neither is checked.
+                if (previousMethIndx != cB_method.SelectedIndex && dMethodSet[temp_previousMeth] is Method && !(Check_Input_dvg(true) & Check_DataTable(Source_DataTable[activDataTable]))) { bCheckError = true; }
 
                 //current/newSelected method
                 if (cB_method.SelectedIndex >= 0 && dMethodSet.Count >= cB_method.Items.Count)
@@ -2718,13 +2721,25 @@ namespace QuadeTro
             // and context menus are set here once the grid holds a row for each step.
             ((CurrencyManager)dataGridView.BindingContext[binding]).ListChanged += delegate (object sender, System.ComponentModel.ListChangedEventArgs e)
             {
-                if ((e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.Reset)
+                if ((e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.ItemDeleted
+                    || e.ListChangedType == System.ComponentModel.ListChangedType.Reset)
                     && dataGridView.Rows.Count > 0 && dataGridView.Rows.Count <= binding.Count + 1)
                 {
                     // the handler shows the menu items of the row before the last, so that row gets its menu first
                     dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(Math.Max(dataGridView.Rows.Count - 2, 0), 1));
                     for (int i = 0; i < dataGridView.Rows.Count; i++)
                         dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(i, 1));
+                }
+            };
+            // Mono's grid deletes the selected row on the Delete key without raising UserDeletingRow:
+            // the question is asked here first, and a "No" keeps the row.
+            dataGridView.KeyDown += delegate (object sender, KeyEventArgs e)
+            {
+                if (e.KeyCode == Keys.Delete && dataGridView.SelectedRows.Count > 0 && !dataGridView.SelectedRows[0].IsNewRow)
+                {
+                    DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(dataGridView.SelectedRows[0]);
+                    dataGridView_UserDeletingRow(dataGridView, args);
+                    dataGridView.AllowUserToDeleteRows = !args.Cancel;
                 }
             };
             // Mono's grid never raises RowValidating and RowValidated either: a row is validated

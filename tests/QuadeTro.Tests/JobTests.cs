@@ -26,12 +26,16 @@ namespace QuadeTro.Tests
         public void NewMethodAddsTheEntryWithPidSetOne()
         {
             var ed = Ui.Editor();
+            Steps.NewMethod(ed, Steps.Fill("Warm", preMethod: true, temper: "40"));
+            Assert.Equal(40, ((PreMethod)Steps.Set(ed)["Warm"]).TargetBlockTemperature);
             Steps.NewMethod(ed, Steps.Fill("Denature"));
             Assert.Equal("Denature", Ui.Run(() => ed.cB_method.Text));
             var pid = ((Method)Steps.Set(ed)["Denature"]).PidSet.PIDs.Single();
             Assert.Equal(new[] { 1, 60, 80, 250, 100 }, new[] { pid.number, pid.PHeating, pid.PCooling, pid.IHeating, pid.ICooling });
-            Steps.NewMethod(ed, Steps.Fill("Warm", preMethod: true, temper: "40"));
-            Assert.Equal(40, ((PreMethod)Steps.Set(ed)["Warm"]).TargetBlockTemperature);
+            // the new method's table is still empty, so no further method is begun
+            Steps.Menu(ed, "newMethodToolStripMenuItem");
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Table evaluation error|"));
+            Assert.Equal(2, Steps.Set(ed).Count);
         }
 
         [Fact]
@@ -123,6 +127,40 @@ namespace QuadeTro.Tests
             Assert.Equal("00.00:10:00", Ui.Run(() => Ui.Field<Label>(ed, "l_totalTime").Text));
             Assert.True(Ui.Run(() => Ui.Field<Chart_preMethod>(ed, "chart_preMethod").Visible && !Steps.Grid(ed).Visible));
             Assert.Equal("40", Ui.Run(() => ed.tB_startTemp.Text));
+        }
+
+        [Fact]
+        public void SwitchingAwayFromAnIncompleteTableIsRefused()
+        {
+            var ed = Steps.Loaded();
+            Ui.Run(() => Steps.Table(ed).Rows[1][3] = DBNull.Value);
+            Ui.Run(() => ed.cB_method.SelectedIndex = 0);
+            Assert.Equal("M1", Ui.Run(() => ed.cB_method.Text));
+            Ui.Run(() => Steps.Table(ed).Rows[1][3] = 30.0);
+            Ui.Run(() => ed.cB_method.SelectedIndex = 0);
+            Assert.Equal("Pre", Ui.Run(() => ed.cB_method.Text));
+        }
+
+        [Fact]
+        public void DeleteKeyAsksBeforeRemovingAStep()
+        {
+            var ed = Steps.Loaded();
+            void DeleteKey() => Ui.Run(() =>
+            {
+                var grid = Steps.Grid(ed);
+                grid.CurrentCell = grid[1, 1];
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                grid.GetType().GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+            });
+            Ui.Click("No");
+            DeleteKey();
+            Assert.Equal(3, Steps.Table(ed).Rows.Count);
+            Ui.Click("Yes");
+            DeleteKey();
+            Assert.Equal(new object[] { 1, 2 }, Steps.Table(ed).Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            Assert.Equal(72.0, Steps.Table(ed).Rows[1][2]);
+            Assert.Equal(2, Ui.Seen.Count(s => s.EndsWith("Delete Step 2 ?")));
         }
 
         [Fact]
