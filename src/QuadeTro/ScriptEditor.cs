@@ -2742,6 +2742,12 @@ namespace QuadeTro
                     dataGridView.AllowUserToDeleteRows = !args.Cancel;
                 }
             };
+            // Mono's grid does not open a cell's context menu on a right click either: it is opened here.
+            dataGridView.CellMouseClick += delegate (object sender, DataGridViewCellMouseEventArgs e)
+            {
+                if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && dataGridView[e.ColumnIndex, e.RowIndex].ContextMenuStrip != null)
+                    dataGridView[e.ColumnIndex, e.RowIndex].ContextMenuStrip.Show(dataGridView, dataGridView.PointToClient(Control.MousePosition));
+            };
             // Mono's grid never raises RowValidating and RowValidated either: a row is validated
             // here when it is left, and redrawn when it passes.
             dataGridView.RowLeave += delegate (object sender, DataGridViewCellEventArgs e)
@@ -2872,6 +2878,9 @@ namespace QuadeTro
                 Source_DataTable.Add(Source_DataTable[0].Clone());
             }
             activDataTable = index + 1; //why index +1: first datatable is always the form-definition source (see DataTable[0])
+            // A cell still in edit holds a value the grid could not commit (Mono refuses an emptied
+            // number cell); Mono would commit it against the new table and fail, so it is dropped.
+            dataGridView.CancelEdit();
             binding.DataSource = Source_DataTable[activDataTable];
             CleanSourceDataTable();//Clean for all Methods, not only for the current one
             skipDraw = false;

@@ -172,6 +172,9 @@ namespace QuadeTro.Tests
                 var grid = Steps.Grid(ed);
                 var cell = grid.GetCellDisplayRectangle(1, 1, false);
                 ed.GetType().GetField("HitTestPoint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ed, new System.Drawing.Point(cell.X + 2, cell.Y + 2));
+                var rightClick = new DataGridViewCellMouseEventArgs(1, 1, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+                grid.GetType().GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { rightClick });
+                Assert.True(grid[1, 1].ContextMenuStrip.Visible);
                 grid[1, 1].ContextMenuStrip.Items[0].PerformClick();
             });
             Assert.Equal(new object[] { 1, 2, 3, 4 }, Steps.Table(ed).Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
