@@ -3521,10 +3521,11 @@ namespace QuadeTro
                 return -1;
             }
 
+            // Convert.ToString, as a row that Mono's grid adds for a committed new row holds no values.
             for (int i = 0; i < dataGridView.Rows.Count - 1; i++)
             {
-                if (!String.IsNullOrEmpty(dataGridView[COLNAME_LOOPS, i].Value.ToString()) &&
-                        !String.IsNullOrEmpty(dataGridView[COLNAME_GOTO, i].Value.ToString()))
+                if (!String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_LOOPS, i].Value)) &&
+                        !String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_GOTO, i].Value)))
                 {
                     if (Convert.ToInt32(dataGridView[COLNAME_GOTO, i].Value.ToString()) == RowIdx + 1 &&
                         Convert.ToInt32(dataGridView[COLNAME_LOOPS, i].Value.ToString()) > 0)
@@ -3658,8 +3659,8 @@ namespace QuadeTro
                 // is used, or the start temperature box for row 0.
                 for(iSearch = 0; iSearch < dataGridView.Rows.Count - 1; iSearch++)
                 {
-                    if (!String.IsNullOrEmpty(dataGridView[COLNAME_GOTO, iSearch].Value.ToString()) &&
-                        !String.IsNullOrEmpty(dataGridView[COLNAME_LOOPS, iSearch].Value.ToString()))
+                    if (!String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_GOTO, iSearch].Value)) &&
+                        !String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_LOOPS, iSearch].Value)))
                     {
                         if (Convert.ToDouble(dataGridView[COLNAME_LOOPS, iSearch].Value.ToString()) > 0 &&
                             Convert.ToDouble(dataGridView[COLNAME_GOTO, iSearch].Value.ToString()) == Convert.ToDouble(dataGridView[COLNAME_STEP, RowIdx].Value.ToString()))

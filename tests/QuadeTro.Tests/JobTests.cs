@@ -164,6 +164,26 @@ namespace QuadeTro.Tests
         }
 
         [Fact]
+        public void TypedStepsAreNumberedValidatedAndPreviewed()
+        {
+            var ed = Ui.Editor();
+            Steps.NewMethod(ed, Steps.Fill("Typed"));
+            Ui.Run(() => { var grid = Steps.Grid(ed); grid.CurrentCell = grid[1, 0]; });
+            foreach (var (row, temper) in new[] { (0, "95"), (1, "55") })
+            {
+                Steps.Type(ed, row, 1, "2");
+                Steps.Type(ed, row, 2, temper);
+                Steps.Type(ed, row, 3, "30");
+                Steps.Leave(ed, row, row + 1);
+            }
+            var table = Steps.Table(ed);
+            Assert.Equal(new object[] { 1, 2 }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            Assert.Equal(Ui.Run(() => ed.GetOvershootByFluidSelectionEtc(95, 55, 2, 30, 50, 40)).Temper, table.Rows[1][5]);
+            Assert.Equal(StepsCalc.GetSeries(out int steps, out MethSeries serie, table.Copy(), 25), Ui.Field<double>(ed, "totalseconds"), 6);
+            Assert.True(Ui.Field<double>(ed, "totalseconds") > 35 + 30 + 20 + 30);
+        }
+
+        [Fact]
         public void InsertedAndDeletedStepsAreRenumbered()
         {
             var ed = Steps.Loaded();

@@ -52,21 +52,8 @@ namespace QuadeTro.Tests
             grid.EditingControl.Text = text;
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();
+            Application.DoEvents();
         });
-
-        /// <summary>types a row of slope, plateau temperature, plateau time and optionally go to / loops, then leaves it</summary>
-        public static void Row(ScriptEditor ed, int row, double slope, double temper, double time, int gotoStep = 0, int loops = 0)
-        {
-            Type(ed, row, 1, slope.ToString());
-            Type(ed, row, 2, temper.ToString());
-            Type(ed, row, 3, time.ToString());
-            if (gotoStep > 0)
-            {
-                Type(ed, row, 8, gotoStep.ToString());
-                Type(ed, row, 9, loops.ToString());
-            }
-            Ui.Run(() => { var grid = Grid(ed); grid.CurrentCell = grid[1, row + 1]; Application.DoEvents(); });
-        }
 
         public static Step Step(int number, double slope, double temper, double time, int gotoStep = 0, int loops = 0) =>
             new Step { Number = number, Slope = slope, BlockTemperature = temper, PlateauTime = time, OverShootSlope1 = 0.1, OverShootSlope2 = 0.1, GotoNumber = gotoStep, LoopNumber = loops, PIDSet = 1, LidTemp = 110 };
