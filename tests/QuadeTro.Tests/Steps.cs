@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace QuadeTro.Tests
@@ -89,9 +90,11 @@ namespace QuadeTro.Tests
             Application.DoEvents();
         });
 
-        /// <summary>the file dialog gets the path and its Open/Save button</summary>
+        /// <summary>the file dialog gets the path and its Open/Save button, in the home folder ("Personal"):
+        /// Mono's dialog refuses both buttons, with a message box, while it stands in a folder that is gone</summary>
         public static Action<Form> File(string path) => f =>
         {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.All<Control>(f).First(c => c.Text == "Personal"), new object[] { EventArgs.Empty });
             Ui.All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.")).Text = path;
             Ui.All<Button>(f).First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
         };
