@@ -4386,6 +4386,7 @@ namespace QuadeTro
             if (disposing && (components != null))
             {
                 components.Dispose();
+                MetaDataDlg.Dispose(); // while its owner still exists, not later by the finalizer
             }
             base.Dispose(disposing);
         }
