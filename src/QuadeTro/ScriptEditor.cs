@@ -3327,6 +3327,15 @@ namespace QuadeTro
         /// <param name="e"></param>
         private void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
+            // Editing the placeholder row adds the step to the table (see StepGrid); the edit goes on
+            // in the new step's cell.
+            if (dataGridView.Rows[e.RowIndex].IsNewRow)
+            {
+                e.Cancel = true;
+                Source_DataTable[activDataTable].Rows.Add(Source_DataTable[activDataTable].NewRow());
+                dataGridView.CurrentCell = dataGridView[e.ColumnIndex, e.RowIndex];
+                dataGridView.BeginEdit(true);
+            }
         }
 
         /// <summary>
@@ -3521,11 +3530,10 @@ namespace QuadeTro
                 return -1;
             }
 
-            // Convert.ToString, as a row that Mono's grid adds for a committed new row holds no values.
             for (int i = 0; i < dataGridView.Rows.Count - 1; i++)
             {
-                if (!String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_LOOPS, i].Value)) &&
-                        !String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_GOTO, i].Value)))
+                if (!String.IsNullOrEmpty(dataGridView[COLNAME_LOOPS, i].Value.ToString()) &&
+                        !String.IsNullOrEmpty(dataGridView[COLNAME_GOTO, i].Value.ToString()))
                 {
                     if (Convert.ToInt32(dataGridView[COLNAME_GOTO, i].Value.ToString()) == RowIdx + 1 &&
                         Convert.ToInt32(dataGridView[COLNAME_LOOPS, i].Value.ToString()) > 0)
@@ -3659,8 +3667,8 @@ namespace QuadeTro
                 // is used, or the start temperature box for row 0.
                 for(iSearch = 0; iSearch < dataGridView.Rows.Count - 1; iSearch++)
                 {
-                    if (!String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_GOTO, iSearch].Value)) &&
-                        !String.IsNullOrEmpty(Convert.ToString(dataGridView[COLNAME_LOOPS, iSearch].Value)))
+                    if (!String.IsNullOrEmpty(dataGridView[COLNAME_GOTO, iSearch].Value.ToString()) &&
+                        !String.IsNullOrEmpty(dataGridView[COLNAME_LOOPS, iSearch].Value.ToString()))
                     {
                         if (Convert.ToDouble(dataGridView[COLNAME_LOOPS, iSearch].Value.ToString()) > 0 &&
                             Convert.ToDouble(dataGridView[COLNAME_GOTO, iSearch].Value.ToString()) == Convert.ToDouble(dataGridView[COLNAME_STEP, RowIdx].Value.ToString()))
@@ -4443,7 +4451,7 @@ namespace QuadeTro
             this.cB_plateType = new System.Windows.Forms.ComboBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.dataGridView = new System.Windows.Forms.DataGridView();
+            this.dataGridView = new StepGrid();
             this.chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.chart_preMethod = new QuadeTro.Chart_preMethod();
             this.l_debug = new System.Windows.Forms.Label();
@@ -5332,6 +5340,19 @@ namespace QuadeTro
 
     }
 #endregion Von Designer generierte Methode nicht ändern.
+
+    /// <summary>
+    /// The step table. Mono's grid adds a row to the bound table as soon as the placeholder row is
+    /// entered, and while it removes the placeholder that holds the current cell it cancels that row
+    /// and adds it again: two steps, the typed value in neither. Here entering the placeholder adds
+    /// nothing; the step is added when a cell of it is edited (dataGridView_CellBeginEdit).
+    /// </summary>
+    class StepGrid : DataGridView
+    {
+        protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+        {
+        }
+    }
 
     /// <summary>
     /// radioButton back colour: the checked Mode item (Normal / Expert) gets a highlighted background

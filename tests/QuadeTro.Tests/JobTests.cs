@@ -164,23 +164,23 @@ namespace QuadeTro.Tests
         }
 
         [Fact]
-        public void TypedStepsAreNumberedValidatedAndPreviewed()
+        public void StepsTypedIntoTheNewRowAreNumberedKeptAndPreviewed()
         {
-            var ed = Ui.Editor();
+            var ed = Steps.Loaded();
             Steps.NewMethod(ed, Steps.Fill("Typed"));
-            Ui.Run(() => { var grid = Steps.Grid(ed); grid.CurrentCell = grid[1, 0]; });
-            foreach (var (row, temper) in new[] { (0, "95"), (1, "55") })
-            {
-                Steps.Type(ed, row, 1, "2");
-                Steps.Type(ed, row, 2, temper);
-                Steps.Type(ed, row, 3, "30");
-                Steps.Leave(ed, row, row + 1);
-            }
+            var typed = new[] { new[] { "2", "95", "30" }, new[] { "2", "55", "30" }, new[] { "1", "72", "20" } };
+            for (int row = 0; row < typed.Length; row++)
+                for (int col = 1; col <= 3; col++)
+                    Steps.Type(ed, row, col, typed[row][col - 1]);
+            Ui.Run(() => ed.cB_method.SelectedIndex = 1);
+            Ui.Run(() => ed.cB_method.SelectedIndex = 2);
             var table = Steps.Table(ed);
-            Assert.Equal(new object[] { 1, 2 }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            Assert.Equal(new object[] { 1, 2, 3 }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            Assert.Equal(typed.Select(t => string.Join("|", t)), table.Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", r[1], r[2], r[3])));
+            Assert.Equal(new[] { 95.0, 55, 72 }, ((Method)Steps.Set(ed)["Typed"]).Steps.Select(s => s.BlockTemperature));
+            Assert.Equal(3, M1(ed).Steps.Count);
             Assert.Equal(Ui.Run(() => ed.GetOvershootByFluidSelectionEtc(95, 55, 2, 30, 50, 40)).Temper, table.Rows[1][5]);
             Assert.Equal(StepsCalc.GetSeries(out int steps, out MethSeries serie, table.Copy(), 25), Ui.Field<double>(ed, "totalseconds"), 6);
-            Assert.True(Ui.Field<double>(ed, "totalseconds") > 35 + 30 + 20 + 30);
         }
 
         [Fact]

@@ -44,17 +44,23 @@ namespace QuadeTro.Tests
             Menu(ed, "newMethodToolStripMenuItem");
         }
 
-        /// <summary>types the text into a cell and ends the edit</summary>
+        /// <summary>double-clicks the cell, types the text into its edit box and presses Return, through
+        /// the grid's own mouse and key handling</summary>
         public static void Type(ScriptEditor ed, int row, int col, string text) => Ui.Run(() =>
         {
             var grid = Grid(ed);
-            grid.CurrentCell = grid[col, row];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = text;
-            grid.NotifyCurrentCellDirty(true);
-            grid.EndEdit();
+            var cell = grid.GetCellDisplayRectangle(col, row, false);
+            foreach (var clicks in new[] { 1, 2 })
+                Protected(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, clicks, cell.X + 5, cell.Y + 5, 0));
+            var box = (Control)grid.EditingControl;
+            foreach (char c in text)
+                Protected(box, "WndProc", Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)c, IntPtr.Zero));
+            Protected(grid, "ProcessDialogKey", Keys.Return);
             Application.DoEvents();
         });
+
+        static void Protected(Control c, string name, object arg) =>
+            c.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == name && m.GetParameters().Length == 1).Invoke(c, new[] { arg });
 
         public static Step Step(int number, double slope, double temper, double time, int gotoStep = 0, int loops = 0) =>
             new Step { Number = number, Slope = slope, BlockTemperature = temper, PlateauTime = time, OverShootSlope1 = 0.1, OverShootSlope2 = 0.1, GotoNumber = gotoStep, LoopNumber = loops, PIDSet = 1, LidTemp = 110 };
