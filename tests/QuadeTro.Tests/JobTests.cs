@@ -151,7 +151,7 @@ namespace QuadeTro.Tests
                 grid.CurrentCell = grid[1, 1];
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
-                grid.GetType().GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                Ui.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             });
             Ui.Click("No");
             DeleteKey();
@@ -193,7 +193,7 @@ namespace QuadeTro.Tests
                 var cell = grid.GetCellDisplayRectangle(1, 1, false);
                 ed.GetType().GetField("HitTestPoint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ed, new System.Drawing.Point(cell.X + 2, cell.Y + 2));
                 var rightClick = new DataGridViewCellMouseEventArgs(1, 1, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
-                grid.GetType().GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { rightClick });
+                Ui.Call(grid, "OnCellMouseClick", rightClick);
                 Assert.True(grid[1, 1].ContextMenuStrip.Visible);
                 grid[1, 1].ContextMenuStrip.Items[0].PerformClick();
             });

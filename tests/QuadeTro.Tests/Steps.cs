@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace QuadeTro.Tests
@@ -51,16 +50,13 @@ namespace QuadeTro.Tests
             var grid = Grid(ed);
             var cell = grid.GetCellDisplayRectangle(col, row, false);
             foreach (var clicks in new[] { 1, 2 })
-                Protected(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, clicks, cell.X + 5, cell.Y + 5, 0));
+                Ui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, clicks, cell.X + 5, cell.Y + 5, 0));
             var box = (Control)grid.EditingControl;
             foreach (char c in text)
-                Protected(box, "WndProc", Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)c, IntPtr.Zero));
-            Protected(grid, "ProcessDialogKey", Keys.Return);
+                Ui.Call(box, "WndProc", Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)c, IntPtr.Zero));
+            Ui.Call(grid, "ProcessDialogKey", Keys.Return);
             Application.DoEvents();
         });
-
-        static void Protected(Control c, string name, object arg) =>
-            c.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).First(m => m.Name == name && m.GetParameters().Length == 1).Invoke(c, new[] { arg });
 
         public static Step Step(int number, double slope, double temper, double time, int gotoStep = 0, int loops = 0) =>
             new Step { Number = number, Slope = slope, BlockTemperature = temper, PlateauTime = time, OverShootSlope1 = 0.1, OverShootSlope2 = 0.1, GotoNumber = gotoStep, LoopNumber = loops, PIDSet = 1, LidTemp = 110 };
@@ -100,7 +96,7 @@ namespace QuadeTro.Tests
         /// Mono's dialog refuses both buttons, with a message box, while it stands in a folder that is gone</summary>
         public static Action<Form> File(string path) => f =>
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.All<Control>(f).First(c => c.Text == "Personal"), new object[] { EventArgs.Empty });
+            Ui.Call(Ui.All<Control>(f).First(c => c.Text == "Personal"), "OnClick", EventArgs.Empty);
             Ui.All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.")).Text = path;
             Ui.All<Button>(f).First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
         };
