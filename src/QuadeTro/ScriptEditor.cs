@@ -5352,6 +5352,16 @@ namespace QuadeTro
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
         }
+
+        // Mono points the binding at the placeholder row, which the binding takes as the last step, and
+        // so moves the current cell back to that step; the binding is there now, the second move stays.
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            if (moved && rowIndex >= 0 && rowIndex == NewRowIndex && CurrentCellAddress.Y != rowIndex)
+                moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            return moved;
+        }
     }
 
     /// <summary>

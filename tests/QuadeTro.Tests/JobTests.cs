@@ -181,6 +181,11 @@ namespace QuadeTro.Tests
             Assert.Equal(3, M1(ed).Steps.Count);
             Assert.Equal(Ui.Run(() => ed.GetOvershootByFluidSelectionEtc(95, 55, 2, 30, 50, 40)).Temper, table.Rows[1][5]);
             Assert.Equal(StepsCalc.GetSeries(out int steps, out MethSeries serie, table.Copy(), 25), Ui.Field<double>(ed, "totalseconds"), 6);
+            // a fourth step, begun with the current cell in step 1
+            Ui.Run(() => Steps.Grid(ed).CurrentCell = Steps.Grid(ed)[1, 0]);
+            Steps.Type(ed, 3, 1, "3");
+            Assert.Equal(new object[] { 1, 2, 3, 4 }, table.Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            Assert.Equal(3.0, table.Rows[3][1]);
         }
 
         [Fact]
