@@ -3416,10 +3416,11 @@ namespace QuadeTro
                 try
                 {
                     // When the previous row's temperature cannot be cast (an empty DBNull cell
-                    // throws InvalidCastException), the row two above is used instead.
+                    // throws InvalidCastException), the row two above is used instead, or the
+                    // start temperature box for row 1.
                     timeDiff = Math.Abs((double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 1].Value - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value);
                 }
-                catch (InvalidCastException) { timeDiff = Math.Abs((double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 2].Value - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value); }
+                catch (InvalidCastException) { timeDiff = Math.Abs((e.RowIndex > 1 ? (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 2].Value : System.Convert.ToDouble(tB_startTemp.Text)) - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value); }
                 timeSlope = timeDiff / (double)dataGridView[COLNAME_SLOPE, e.RowIndex].Value;
                 timePlateau = (double)dataGridView[COLNAME_PLAT_TIME, e.RowIndex].Value;
                 if (!((timeSlope + timePlateau) >= 1))

@@ -92,6 +92,15 @@ namespace QuadeTro.Tests
         }
 
         [Fact]
+        public void RowValidationAfterAnEmptyFirstStepRampsFromTheStartTemperature()
+        {
+            var ed = Steps.Loaded();
+            Ui.Run(() => Steps.Table(ed).Rows.InsertAt(Steps.Table(ed).NewRow(), 0));
+            Steps.Leave(ed, 1, 2);
+            Assert.Equal(Ui.Run(() => ed.GetOvershootByFluidSelectionEtc(25, 95, 2, 30, 50, 70)).Temper, Steps.Table(ed).Rows[1][5]);
+        }
+
+        [Fact]
         public void ADocumentThatBreaksTheSchemaIsRefusedAndTheSetStays()
         {
             var ed = Steps.Loaded();
