@@ -2723,7 +2723,7 @@ namespace QuadeTro
             {
                 if ((e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded || e.ListChangedType == System.ComponentModel.ListChangedType.ItemDeleted
                     || e.ListChangedType == System.ComponentModel.ListChangedType.Reset)
-                    && dataGridView.Rows.Count > 0 && dataGridView.Rows.Count <= binding.Count + 1)
+                    && dataGridView.Rows.Count > 0)
                 {
                     // the handler shows the menu items of the row before the last, so that row gets its menu first
                     dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(Math.Max(dataGridView.Rows.Count - 2, 0), 1));
