@@ -5363,6 +5363,16 @@ namespace QuadeTro
                 moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             return moved;
         }
+
+        // Mono hands CellValidating the parsed value, Windows the typed text, which the cell checks
+        // read: the event is raised with the text of the cell being edited, and its answer kept.
+        protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            DataGridViewCellValidatingEventArgs typed = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { e.ColumnIndex, e.RowIndex, CurrentCell.EditedFormattedValue }, null);
+            base.OnCellValidating(typed);
+            e.Cancel = typed.Cancel;
+        }
     }
 
     /// <summary>

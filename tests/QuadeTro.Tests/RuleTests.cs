@@ -101,6 +101,17 @@ namespace QuadeTro.Tests
         }
 
         [Fact]
+        public void ATypedSlopeAboveTheVariantsMaximumIsRefusedAndOneWithinIsStored()
+        {
+            var ed = Steps.Loaded();
+            Steps.Type(ed, 0, 1, "9");
+            Assert.Contains(Ui.Seen, s => s.EndsWith("Maximum heating slope is " + Ui.Field<double>(ed, "SLOPE_MAX_INCL") + " K/s\nPlease correct the value!"));
+            Assert.Equal(2.0, Steps.Table(ed).Rows[0][1]);
+            Ui.Run(() => { Steps.Grid(ed).EditingControl.Text = "3"; Steps.Grid(ed).EndEdit(); });
+            Assert.Equal(3.0, Steps.Table(ed).Rows[0][1]);
+        }
+
+        [Fact]
         public void ADocumentThatBreaksTheSchemaIsRefusedAndTheSetStays()
         {
             var ed = Steps.Loaded();
