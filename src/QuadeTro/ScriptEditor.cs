@@ -5306,7 +5306,7 @@ namespace QuadeTro
         private System.Windows.Forms.ToolStripMenuItem normalToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem expertToolStripMenuItem;
         private System.Windows.Forms.ErrorProvider errorProvider1;
-        private System.Windows.Forms.DataGridView dataGridView;
+        private StepGrid dataGridView;
         private System.Windows.Forms.DataVisualization.Charting.Chart chart;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.Panel panel_input;
@@ -5350,8 +5350,24 @@ namespace QuadeTro
     /// </summary>
     class StepGrid : DataGridView
     {
+        // Mono scrolls a cell into view counting the widths of the hidden columns too, so after a
+        // key move in the go-to or loops column it takes them for out of view and scrolls its hidden
+        // horizontal bar (range 0..100 until columns overflow) by one column; the bar gets no range.
+        public StepGrid()
+        {
+            HorizontalScrollBar.Maximum = 0;
+        }
+
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
+        }
+
+        // Mono's grid lays out without raising Layout, so the column width rule never ran: raised here.
+        public new event LayoutEventHandler Layout;
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            Layout?.Invoke(this, e);
         }
 
         // Mono points the binding at the placeholder row, which the binding takes as the last step, and

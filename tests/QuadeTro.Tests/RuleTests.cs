@@ -112,6 +112,18 @@ namespace QuadeTro.Tests
         }
 
         [Fact]
+        public void TheStepColumnStaysInViewAfterEditingTheLoopsInBothModes()
+        {
+            var ed = Steps.Loaded();
+            foreach (var expert in new[] { false, true })
+            {
+                Ui.Run(() => ed.SetUserMode(expert));
+                Steps.Type(ed, 0, 9, "5");
+                Assert.Equal(50, Ui.Run(() => Steps.Grid(ed).GetColumnDisplayRectangle(0, false).Width));
+            }
+        }
+
+        [Fact]
         public void ADocumentThatBreaksTheSchemaIsRefusedAndTheSetStays()
         {
             var ed = Steps.Loaded();
