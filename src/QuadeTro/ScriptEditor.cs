@@ -2731,31 +2731,6 @@ namespace QuadeTro
                         dataGridView_RowsAdded(dataGridView, new DataGridViewRowsAddedEventArgs(i, 1));
                 }
             };
-            // Mono's grid deletes the selected row on the Delete key without raising UserDeletingRow:
-            // the question is asked here first, and a "No" keeps the row.
-            dataGridView.KeyDown += delegate (object sender, KeyEventArgs e)
-            {
-                if (e.KeyCode == Keys.Delete && dataGridView.SelectedRows.Count > 0 && !dataGridView.SelectedRows[0].IsNewRow)
-                {
-                    DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(dataGridView.SelectedRows[0]);
-                    dataGridView_UserDeletingRow(dataGridView, args);
-                    dataGridView.AllowUserToDeleteRows = !args.Cancel;
-                }
-            };
-            // Mono's grid does not open a cell's context menu on a right click either: it is opened here.
-            dataGridView.CellMouseClick += delegate (object sender, DataGridViewCellMouseEventArgs e)
-            {
-                if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && dataGridView[e.ColumnIndex, e.RowIndex].ContextMenuStrip != null)
-                    dataGridView[e.ColumnIndex, e.RowIndex].ContextMenuStrip.Show(dataGridView, dataGridView.PointToClient(Control.MousePosition));
-            };
-            // Mono's grid never raises RowValidating and RowValidated either: a row is validated
-            // here when it is left, and redrawn when it passes.
-            dataGridView.RowLeave += delegate (object sender, DataGridViewCellEventArgs e)
-            {
-                DataGridViewCellCancelEventArgs args = new DataGridViewCellCancelEventArgs(e.ColumnIndex, e.RowIndex);
-                dataGridView_RowValidating(dataGridView, args);
-                if (!args.Cancel) dataGridView_RowValidated(dataGridView, e);
-            };
 
             //spaltenbreite
             dataGridView.Columns[COLNAME_STEP].Width = 50;
@@ -5368,6 +5343,37 @@ namespace QuadeTro
         {
             base.OnLayout(e);
             Layout?.Invoke(this, e);
+        }
+
+        // Mono's grid deletes the selected row on the Delete key without raising UserDeletingRow:
+        // it is raised here first, and a cancel keeps the row.
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Delete && SelectedRows.Count > 0 && !SelectedRows[0].IsNewRow)
+            {
+                DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(SelectedRows[0]);
+                OnUserDeletingRow(args);
+                AllowUserToDeleteRows = !args.Cancel;
+            }
+            base.OnKeyDown(e);
+        }
+
+        // Mono's grid does not open a cell's context menu on a right click either: it is opened here.
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && this[e.ColumnIndex, e.RowIndex].ContextMenuStrip != null)
+                this[e.ColumnIndex, e.RowIndex].ContextMenuStrip.Show(this, PointToClient(Control.MousePosition));
+        }
+
+        // Mono's grid never raises RowValidating and RowValidated either: they are raised when a row
+        // is left, RowValidated only when the row passes.
+        protected override void OnRowLeave(DataGridViewCellEventArgs e)
+        {
+            base.OnRowLeave(e);
+            DataGridViewCellCancelEventArgs args = new DataGridViewCellCancelEventArgs(e.ColumnIndex, e.RowIndex);
+            OnRowValidating(args);
+            if (!args.Cancel) OnRowValidated(e);
         }
 
         // Mono points the binding at the placeholder row, which the binding takes as the last step, and
