@@ -20,6 +20,8 @@ namespace QuadeTro
             this.Legends.Clear();
 
             //define chart area
+            // It is not added: the main window's designer adds its own "PreMethod" area, and the
+            // chart refuses a second area of the same name.
             ChartArea area = new ChartArea();
             area.AxisX.Title = "time in minutes";
             area.AxisY.Title = "temperature in °C";
@@ -35,10 +37,8 @@ namespace QuadeTro
             x.ToPosition = 40;
             area.AxisY.CustomLabels.Add(x);
             CustomLabel y = new CustomLabel();
-            // These lines set x again rather than y, so the label y is added with no text or
-            // position.
-            x.Text = "100";
-            x.ToPosition = 196;
+            y.Text = "100";
+            y.ToPosition = 196;
             area.AxisY.CustomLabels.Add(y);
             area.AxisY.MajorGrid.Interval = 20;
             area.AxisY.Minimum = 0;

@@ -80,7 +80,7 @@ namespace QuadeTro
         /// The creator text must match this pattern. The creator holds at most 100 characters, and
         /// the description at most 99 because TextChanged rejects at 100.
         /// </summary>
-        const string REGEXMATCHSTRINGCREATOR = @"^[a-zA-Z0-9 ()\.,/+-_]*$";
+        const string REGEXMATCHSTRINGCREATOR = @"^[a-zA-Z0-9 ()\.,/+\-_]*$";
         const int MAXZEICHENCREATOR = 100;
         const double MinTemperDiff = 1;
 
@@ -941,7 +941,7 @@ namespace QuadeTro
                         }
                         else
                         {
-                            tempClickedItem.Checked = true;
+                            normalToolStripMenuItem.Checked = true;
                             expertToolStripMenuItem.Checked = false;
                             SetMode(Mode.Normal);
                         }
@@ -973,7 +973,7 @@ namespace QuadeTro
                         }
                         else
                         {
-                            tempClickedItem.Checked = true;
+                            expertToolStripMenuItem.Checked = true;
                             normalToolStripMenuItem.Checked = false;
                             SetMode(Mode.Expert);
                         }
@@ -1304,9 +1304,13 @@ namespace QuadeTro
                         // Makes the selection change caused by clearing cB_method skip its checks.
                         bgIsCheckErrorHelper = true;
                         tB_startTemp.Text = "";
+                        cB_method.Items.Clear();
                         cB_method.Text = "";
                         this.totalseconds = 0;
                         chart.Series.Clear();
+                        deleteMethodToolStripMenuItem.Enabled = false;
+                        renameMethodToolStripMenuItem.Enabled = false;
+                        resetMethodToolStripMenuItem.Enabled = false;
                     }
             }
         }
@@ -1444,11 +1448,11 @@ namespace QuadeTro
                         default: cB_plateType.SelectedIndex = 0; break;
                     }
                     // DisableCmbFluidEvents marks this index change as programmatic. A negative
-                    // FluidQuantity shows the first entry.
+                    // FluidQuantity, or one past the entries, shows the first entry.
                     DisableCmbFluidEvents = true;
                     
                     // if angepasst weil der Type File geändert wurde
-                    if (tempMethod.FluidQuantity < 0 )
+                    if (tempMethod.FluidQuantity < 0 || tempMethod.FluidQuantity >= cB_fluid.Items.Count)
                         cB_fluid.SelectedIndex = 0;
                     else 
                         cB_fluid.SelectedIndex = tempMethod.FluidQuantity;
@@ -1595,9 +1599,9 @@ namespace QuadeTro
         private MethodSet FromXMLString(string xmlInput)
         {
             MethodSet tempMethodSet = new MethodSet();
-            // Bytes use the system default code page. The stream is read twice, once for
-            // validation and once for deserializing.
-            byte[] byteArray = Encoding.Default.GetBytes(xmlInput);
+            // The bytes are UTF-8, as the readers expect without a declaration. The stream is read
+            // twice, once for validation and once for deserializing.
+            byte[] byteArray = Encoding.UTF8.GetBytes(xmlInput);
             StringReader tempSR = new StringReader(xmlInput);
             MemoryStream tempStream = new MemoryStream(byteArray);
             XmlDocument XmlDoc = new XmlDocument();
@@ -2797,7 +2801,7 @@ namespace QuadeTro
                         if (cell.Value != null)
                             if (cell.Value.ToString() != "") x++;
                     }
-                    // i counts only the rows already added as steps.
+                    // i counts only the rows already added as steps; a message names the grid row.
                     switch (x)
                     {
                         case 12:
@@ -2822,7 +2826,7 @@ namespace QuadeTro
                         case 0:
                             break;
                         default:
-                            MessageBox.Show("incomplete Data in row " + (i + 1).ToString());
+                            MessageBox.Show("incomplete Data in row " + (myRow.Index + 1).ToString());
                             break;
                     }
                 }
@@ -3923,11 +3927,12 @@ namespace QuadeTro
             string PIDSet = "";
             string XMLMethodSet = "";
             GetParameterSetParts(xmlInput, out XMLMethodSet, out PIDSet);
-            // Only the MethodsXML part is loaded. The PIDXML part is read but not used here.
-            xmlInput = XMLMethodSet;
+            // Only the MethodsXML part is loaded. The PIDXML part is read but not used here. Text
+            // that is no parameter set gives null, which then fails as an empty document.
+            xmlInput = XMLMethodSet ?? "";
 
             MethodSet resultMethodSet = new MethodSet();
-            byte[] byteArray = Encoding.Default.GetBytes(xmlInput);
+            byte[] byteArray = Encoding.UTF8.GetBytes(xmlInput);
             StringReader tempSR = new StringReader(xmlInput);
             MemoryStream tempStream = new MemoryStream(byteArray);
             try
@@ -4006,7 +4011,7 @@ namespace QuadeTro
         private void GetParameterSetParts(string ParaSetString, out string methSet, out string pidSet)
         {
             ParameterSet resultParaSetTemp = new ParameterSet();
-            byte[] byteArray = Encoding.Default.GetBytes(ParaSetString);
+            byte[] byteArray = Encoding.UTF8.GetBytes(ParaSetString);
             StringReader tempSR = new StringReader(ParaSetString);
             MemoryStream tempStream = new MemoryStream(byteArray);
 

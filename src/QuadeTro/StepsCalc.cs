@@ -46,8 +46,9 @@ namespace QuadeTro
             for (int i = 0; i <= activDataTable.Rows.Count - 1; i++)
             {
                 // Ramp time is the temperature difference over the slope, e.g. from 0 to 95 °C at
-                // 2 K/s gives 47.5 s; a zero slope gives an infinite time.
-                seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
+                // 2 K/s gives 47.5 s; a zero slope adds no ramp time, as in GetSeries.
+                if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 serie.Points.Add(new DataPoint(
                     seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
@@ -91,7 +92,8 @@ namespace QuadeTro
 
             for (int i = 0; i <= activDataTable.Rows.Count - 1; i++)
             {
-                seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
                 serie.Points.Add(new DataPoint(
                     seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]));
 
@@ -136,14 +138,14 @@ namespace QuadeTro
                     throw new InvalidOperationException("more than 100.000 steps are not allowed");
 
                 TimeSpan runTime = TimeSpan.FromSeconds(seconds);
-                // Hours is only the hour component of the TimeSpan, 0 to 23, so a run beyond a day
-                // can pass this check.
-                if (TimeSpan.FromSeconds(seconds).Hours > 12)
+                if (TimeSpan.FromSeconds(seconds).TotalHours > 12)
                     throw new InvalidOperationException("runtime of more than 12 hours is not allowed");
 
                 // Time is rebuilt from the last point's x value, not added to seconds, so seconds
-                // always follows the curve end.
-                seconds = (double)serie.Points[serie.Points.Count - 1].XValue + Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                // always follows the curve end. A zero slope adds no ramp time.
+                seconds = (double)serie.Points[serie.Points.Count - 1].XValue;
+                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
                 dataPoint = new DataPoint(
                     seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
                 serie.Points.Add(dataPoint);
@@ -248,8 +250,6 @@ namespace QuadeTro
                     {
                         if (i >= (int)activDataTable.Rows[i]["go to step"])
                         {
-                            // The recursive overload has no zero-slope check, so a replayed step
-                            // with slope 0 gives an infinite time.
                             GetSeries((int)activDataTable.Rows[i]["go to step"], (int)i + 1, ref serie, activDataTable, ref seconds, ref steps);
                         }
                     }
@@ -280,7 +280,10 @@ namespace QuadeTro
                 if (TimeSpan.FromSeconds(seconds).Days >= 7)
                     throw new InvalidOperationException("runtime of more than 7 days are not allowed");
 
-                seconds = (double)serie.Points[serie.Points.Count - 1].XValue + Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                // A zero slope adds no ramp time, as in the first pass.
+                seconds = (double)serie.Points[serie.Points.Count - 1].XValue;
+                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
                 dataPoint = new DataPoint(
                     seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
                 serie.Points.Add(dataPoint);
