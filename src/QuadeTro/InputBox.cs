@@ -104,6 +104,7 @@ namespace QuadeTro
             // The text is written back even on Cancel, so callers must check the returned result
             // before using value.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -126,7 +127,7 @@ namespace QuadeTro
 
             lBox.SelectionMode = SelectionMode.One;
             // Callers must pass a non-null list; it is only read here and rewritten after the
-            // dialog closes.
+            // dialog closes with OK.
             if (value.Count > 0) lBox.Items.AddRange(value.ToArray());
 
             form.Text = title;
@@ -140,10 +141,9 @@ namespace QuadeTro
             buttonAdd.Click += delegate(object sender, EventArgs args)
             {
                 string temp = "";
-                // The result of the inner dialog is ignored, so Cancel still adds the item,
-                // possibly empty.
+                // Cancel in the inner dialog adds nothing.
                 DialogResult res = InputBox.Show("Add new value", "Delete method:", ref temp);
-                lBox.Items.Add(temp);
+                if (res == DialogResult.OK) lBox.Items.Add(temp);
             };
 
             lBox.MouseDoubleClick += delegate(object sender, MouseEventArgs args)
@@ -151,8 +151,8 @@ namespace QuadeTro
                 if (lBox.SelectedIndex == -1) return;
                 string temp = lBox.SelectedItem.ToString();
                 DialogResult res = InputBox.Show("Add new value", "Delete method:", ref temp);
-                // Replaces the selected entry with the edited text regardless of OK or Cancel.
-                lBox.Items[lBox.SelectedIndex] = temp;
+                // Replaces the selected entry with the edited text on OK only.
+                if (res == DialogResult.OK) lBox.Items[lBox.SelectedIndex] = temp;
             };
 
             lBox.KeyDown += delegate(object sender, KeyEventArgs args) 
@@ -187,7 +187,7 @@ namespace QuadeTro
                 if (lBox.SelectedIndex == -1) return;
                 string temp = lBox.SelectedItem.ToString();
                 DialogResult res = InputBox.Show("Add new value", "Delete method:", ref temp);
-                lBox.Items[lBox.SelectedIndex] = temp;
+                if (res == DialogResult.OK) lBox.Items[lBox.SelectedIndex] = temp;
             };
 
             ctms.Items[1].Click += delegate(object sender, EventArgs args)
@@ -260,10 +260,14 @@ namespace QuadeTro
             }
 
             DialogResult dialogResult = form.ShowDialog();
-            // The caller's list is cleared and refilled in the list box order even when the dialog
-            // was cancelled.
-            value.Clear();
-            for (int i = 0; i < lBox.Items.Count; i++) value.Add(lBox.Items[i].ToString());
+            // On OK the caller's list is cleared and refilled in the list box order; Cancel keeps
+            // it as it was.
+            if (dialogResult == DialogResult.OK)
+            {
+                value.Clear();
+                for (int i = 0; i < lBox.Items.Count; i++) value.Add(lBox.Items[i].ToString());
+            }
+            form.Dispose();
             return dialogResult;
         }
     }

@@ -19,7 +19,7 @@ namespace QuadeTro
 		/// After each keystroke, the whole name, creator or description text must still match this
 		/// pattern.
 		/// </summary>
-		private const string REGEXMATCHSTRINGCREATOR = @"^[a-zA-Z0-9 ()\.,/+-_]*$";
+		private const string REGEXMATCHSTRINGCREATOR = @"^[a-zA-Z0-9 ()\.,/+\-_]*$";
 		private const int MAXZEICHENCREATOR = 100;
 		private const double MinTargTemper = 4d;
 		private const double MaxTargTemper = 99d;
@@ -506,6 +506,7 @@ namespace QuadeTro
 					rbPostHeatingOff.Checked = !m.PostHeating;
 					edStartOrTargetTemper.Text = m.StartBlockTemperature.ToString();
 					LidTemper = m.StartLidTemperature;
+					dateTimePickerCreated.Value = m.date;
 				} else { // type=PreMethod
 					PreMethod pm = (PreMethod) oMet;
 					ShowHideForMethod(true);
@@ -514,6 +515,10 @@ namespace QuadeTro
 					edNameOfCreator.Text = pm.creator;
 					edStartOrTargetTemper.Text = pm.TargetBlockTemperature.ToString();
 					LidTemper = pm.TargetLidTemp;
+					dateTimePickerCreated.Value = pm.date;
+					// A pre-method stores no well type, only the lid temperature that the well
+					// type gave it: 115 °C is the 384 well type, any other the 96 well type.
+					SetCmbSelection(MyOwnerScriptEditor.VARIANT[LidTemper == 115 ? 1 : 0]);
 				}
 				// The type cannot be switched for an existing entry. The post-heating radios only
 				// become clickable here.
@@ -523,6 +528,7 @@ namespace QuadeTro
 				rbPostHeatingOff.AutoCheck = true;
 			} else {
 				ShowHideForMethod(null);
+				dateTimePickerCreated.Value = DateTime.Now;
 				UsefulCmbSelection(cmbWellType);
 				UsefulCmbSelection(cmbPlateType);
 				UsefulCmbSelection(cmbFluidQuantity);
@@ -773,9 +779,9 @@ namespace QuadeTro
 			} else {
 				// check for unique Method Name
 				if (string.IsNullOrEmpty(MethKey)) {
-					// Only the first non-empty creator of a new entry is remembered, and it
-					// prefills later new entries.
-					if ((CreatorUser=="") && (!string.IsNullOrEmpty(edNameOfCreator.Text))) {
+					// The last non-empty creator of a new entry is remembered, and it prefills
+					// later new entries.
+					if (!string.IsNullOrEmpty(edNameOfCreator.Text)) {
 						CreatorUser = edNameOfCreator.Text.ToString();
 					}
 					if (!string.IsNullOrEmpty(CreatorUser)) {
@@ -830,6 +836,13 @@ namespace QuadeTro
 						MessageBox.Show(this,"Start-/Target-Temperature is out of range: " + dblTemp.ToString(), "Validation error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						edStartOrTargetTemper.Focus();
 						edStartOrTargetTemper.BackColor = SystemColors.Window;
+						return false;
+					} else if (!double.TryParse(ed_LidTemper.Text, out dblTemp)) {
+						// LID temperature must be a number
+						ed_LidTemper.BackColor = Color.Red;
+						MessageBox.Show(this,"LID-Temperature is invalid: " + ed_LidTemper.Text, "Validation error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						ed_LidTemper.Focus();
+						ed_LidTemper.BackColor = SystemColors.Window;
 						return false;
 					} else if (cmbWellType.SelectedIndex < 0) {
 						// Well Type is required
@@ -966,12 +979,13 @@ namespace QuadeTro
 		{
 			string AktString = (sender as TextBox).Text.ToString();
 			if (!string.IsNullOrEmpty(AktString)) {
-				// Setting Text raises this handler again. A failing text therefore loses one
-				// trailing character per pass until it matches or is empty. At 100 characters one
-				// is dropped, so at most 99 remain.
+				// Removing a character raises this handler again. A failing text therefore loses
+				// the character before the caret, the one just typed (the last one when the caret
+				// stands at the start, as after setting Text), per pass until it matches or is
+				// empty. At 100 characters one is dropped, so at most 99 remain.
 				if ((!Regex.Match(AktString, REGEXMATCHSTRINGCREATOR).Success) | (AktString.Length >= MAXZEICHENCREATOR)) {
-					(sender as TextBox).Text = AktString.Remove(AktString.Length-1);
-					(sender as TextBox).Select((sender as TextBox).Text.Length, 0);
+					(sender as TextBox).Select(((sender as TextBox).SelectionStart > 0) ? (sender as TextBox).SelectionStart - 1 : AktString.Length - 1, 1);
+					(sender as TextBox).SelectedText = "";
 				} else {
 					SomethingChanged = true;
 				}

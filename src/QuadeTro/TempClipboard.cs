@@ -65,9 +65,9 @@ namespace QuadeTro
             if (Clipboard.ContainsText())
             {
                 Text = Clipboard.GetText();
-                if (Clipboard.ContainsAudio()) Audio = Clipboard.GetAudioStream();
-                if (Clipboard.ContainsImage()) Image = Clipboard.GetImage();
-                if (Clipboard.ContainsFileDropList()) FileDropList = Clipboard.GetFileDropList();
+                Audio = Clipboard.ContainsAudio() ? Clipboard.GetAudioStream() : null;
+                Image = Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
+                FileDropList = Clipboard.ContainsFileDropList() ? Clipboard.GetFileDropList() : null;
                 // Clears the system clipboard after copying, so the values exist only in this
                 // object until SetClipboard restores them.
                 Clipboard.Clear();
@@ -84,34 +84,35 @@ namespace QuadeTro
             // are skipped even if set.
             if (!String.IsNullOrEmpty(Text))
             {
-                Clipboard.SetText(Text);
+                // All formats go into one data object, as a Set call replaces the whole clipboard.
+                System.Windows.Forms.DataObject Restored = new System.Windows.Forms.DataObject();
+                Restored.SetText(Text);
                 // Each field is reset after being written so a second call does not write the same
                 // values again.
                 Text = "";
                 if (Audio != null)
                 {
-                    Clipboard.SetAudio(Audio);
+                    Restored.SetAudio(Audio);
                     Audio = null;
                 }
                 if (Image != null)
                 {
-                    Clipboard.SetImage(Image);
+                    Restored.SetImage(Image);
                     Image = null;
                 }
                 // DataObject is never assigned by GetClipboard, so this branch runs only if it was
                 // set elsewhere.
                 if (DataObject != null)
                 {
-                    // Each Set call replaces the whole clipboard content, so only the last value
-                    // written here remains on the clipboard.
-                    Clipboard.SetDataObject(DataObject);
+                    foreach (string Format in DataObject.GetFormats()) Restored.SetData(Format, DataObject.GetData(Format));
                     DataObject = null;
                 }
                 if (FileDropList != null)
                 {
-                    Clipboard.SetFileDropList(FileDropList);
+                    Restored.SetFileDropList(FileDropList);
                     FileDropList = null;
                 }
+                Clipboard.SetDataObject(Restored, true);
             }
         }
     }
