@@ -515,7 +515,7 @@ namespace PIDSet
 
         /// <summary>
         /// Runs on every text change, including when SelectedIndexChanged loads values. In that
-        /// case it writes back the same numbers. Non-digits are dropped, so a pasted "1a2" becomes
+        /// case the digits stay as they are. Non-digits are dropped, so a pasted "1a2" becomes
         /// "12".
         /// </summary>
         private void NumVerifyEvent(object sender, EventArgs e)
@@ -532,10 +532,13 @@ namespace PIDSet
             }
 
             // Assigning a changed text raises TextChanged again. The second pass finds only
-            // digits, so nothing changes and it stops.
-            t.Text = s;
-            // Assigning Text moves the caret to the start, so it is put back at the end.
-            t.SelectionStart = t.Text.Length; // set cursor at the end of the string
+            // digits, so nothing changes and it stops. An unchanged text keeps the caret.
+            if (t.Text != s)
+            {
+                t.Text = s;
+                // Assigning Text moves the caret to the start, so it is put back at the end.
+                t.SelectionStart = t.Text.Length; // set cursor at the end of the string
+            }
 
             if (sender.GetType() == typeof(TextBox))
             {
@@ -631,7 +634,7 @@ namespace PIDSet
                     // Build the text as it would be after this key, replacing the selection if
                     // there is one.
                     if (tempControl.SelectedText.Length > 0)
-                        strNumber = strNumber.Replace(tempControl.SelectedText, Char.ToString(e.KeyChar));
+                        strNumber = strNumber.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, Char.ToString(e.KeyChar));
                     else
                         strNumber = strNumber.Insert(tempControl.SelectionStart, Char.ToString(e.KeyChar));
 

@@ -2135,7 +2135,7 @@ namespace QuadeTro
 
                             tempString = a_textBox.Text;//Check and limit strLen
                             if (a_textBox.SelectedText.Length > 0)
-                                tempString = tempString.Replace(a_textBox.SelectedText, Clipboard.GetText());
+                                tempString = tempString.Remove(a_textBox.SelectionStart, a_textBox.SelectionLength).Insert(a_textBox.SelectionStart, Clipboard.GetText());
                             else
                                 tempString = tempString.Insert(a_textBox.SelectionStart, Clipboard.GetText());
 
@@ -2210,7 +2210,7 @@ namespace QuadeTro
                         {
                             tempString = a_textBox.Text;//Check and limit strLen
                             if (a_textBox.SelectedText.Length > 0)
-                                tempString = tempString.Replace(a_textBox.SelectedText, Clipboard.GetText());
+                                tempString = tempString.Remove(a_textBox.SelectionStart, a_textBox.SelectionLength).Insert(a_textBox.SelectionStart, Clipboard.GetText());
                             else
                                 tempString = tempString.Insert(a_textBox.SelectionStart, Clipboard.GetText());
 
@@ -2293,7 +2293,7 @@ namespace QuadeTro
                             string tempString;
                             tempString = a_textBox.Text;//Check and limit strLen
                             if (a_textBox.SelectedText.Length > 0)
-                                tempString = tempString.Replace(a_textBox.SelectedText, Clipboard.GetText());
+                                tempString = tempString.Remove(a_textBox.SelectionStart, a_textBox.SelectionLength).Insert(a_textBox.SelectionStart, Clipboard.GetText());
                             else
                                 tempString = tempString.Insert(a_textBox.SelectionStart, Clipboard.GetText());
 
@@ -2376,7 +2376,7 @@ namespace QuadeTro
                             string tempString;
                             tempString = a_textBox.Text;//Check and limit strLen
                             if (a_textBox.SelectedText.Length > 0)
-                                tempString = tempString.Replace(a_textBox.SelectedText, Clipboard.GetText());
+                                tempString = tempString.Remove(a_textBox.SelectionStart, a_textBox.SelectionLength).Insert(a_textBox.SelectionStart, Clipboard.GetText());
                             else
                                 tempString = tempString.Insert(a_textBox.SelectionStart, Clipboard.GetText());
 
@@ -2624,7 +2624,7 @@ namespace QuadeTro
             else
             {
                 if (tempControl.SelectedText.Length > 0)
-                    tempstring_textBox = tempstring_textBox.Replace(tempControl.SelectedText, e.KeyChar.ToString());
+                    tempstring_textBox = tempstring_textBox.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, e.KeyChar.ToString());
                 else
                     tempstring_textBox = tempstring_textBox.Insert(tempControl.SelectionStart, e.KeyChar.ToString());
 
@@ -2654,7 +2654,7 @@ namespace QuadeTro
                 if (!char.IsControl(e.KeyChar))
                 {
                     if (tempControl.SelectedText.Length > 0)
-                        tempstring_textBox = tempstring_textBox.Replace(tempControl.SelectedText, e.KeyChar.ToString());
+                        tempstring_textBox = tempstring_textBox.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, e.KeyChar.ToString());
                     else
                         tempstring_textBox = tempstring_textBox.Insert(tempControl.SelectionStart, e.KeyChar.ToString());
                 }
@@ -4108,7 +4108,7 @@ namespace QuadeTro
                             string tempString;
                             tempString = tempControl.Text;//Check and limit strLen
                             if (tempControl.SelectedText.Length > 0)
-                                tempString = tempString.Replace(tempControl.SelectedText, Clipboard.GetText());
+                                tempString = tempString.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, Clipboard.GetText());
                             else
                                 tempString = tempString.Insert(tempControl.SelectionStart, Clipboard.GetText());
 
@@ -4134,7 +4134,7 @@ namespace QuadeTro
                         string tempString;
                         tempString = tempControl.Text;//Check and limit strLen
                         if (tempControl.SelectedText.Length > 0)
-                            tempString = tempString.Replace(tempControl.SelectedText, Clipboard.GetText());
+                            tempString = tempString.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, Clipboard.GetText());
                         else
                             tempString = tempString.Insert(tempControl.SelectionStart, Clipboard.GetText());
                         switch (tempControl.Name)
@@ -4196,7 +4196,7 @@ namespace QuadeTro
                             string tempString;
                             tempString = tempControl.Text;//Check and limit strLen
                             if (tempControl.SelectedText.Length > 0)
-                                tempString = tempString.Replace(tempControl.SelectedText, Clipboard.GetText());
+                                tempString = tempString.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, Clipboard.GetText());
                             else
                                 tempString = tempString.Insert(tempControl.SelectionStart, Clipboard.GetText());
 
@@ -4221,7 +4221,7 @@ namespace QuadeTro
                         string tempString;
                         tempString = tempControl.Text;//Check and limit strLen
                         if (tempControl.SelectedText.Length > 0)
-                            tempString = tempString.Replace(tempControl.SelectedText, Clipboard.GetText());
+                            tempString = tempString.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, Clipboard.GetText());
                         else
                             tempString = tempString.Insert(tempControl.SelectionStart, Clipboard.GetText());
                         switch (tempControl.Name)
@@ -4285,7 +4285,7 @@ namespace QuadeTro
                         else if (!Char.IsControl(e.KeyChar))
                         {
                             if (tempControl.SelectedText.Length > 0)
-                                tempstring_textBox = tempstring_textBox.Replace(tempControl.SelectedText, e.KeyChar.ToString());
+                                tempstring_textBox = tempstring_textBox.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, e.KeyChar.ToString());
                             else
                                 tempstring_textBox = tempstring_textBox.Insert(tempControl.SelectionStart, e.KeyChar.ToString());
 
@@ -4307,7 +4307,7 @@ namespace QuadeTro
                         else if (!Char.IsControl(e.KeyChar))
                         {
                             if (tempControl.SelectedText.Length > 0)
-                                tempstring_textBox = tempstring_textBox.Replace(tempControl.SelectedText, e.KeyChar.ToString());
+                                tempstring_textBox = tempstring_textBox.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, e.KeyChar.ToString());
                             else
                                 tempstring_textBox = tempstring_textBox.Insert(tempControl.SelectionStart, e.KeyChar.ToString());
 
@@ -4323,7 +4323,7 @@ namespace QuadeTro
                         if (!Char.IsControl(e.KeyChar))
                         {
                             if (tempControl.SelectedText.Length > 0)
-                                tempstring_textBox = tempstring_textBox.Replace(tempControl.SelectedText, e.KeyChar.ToString());
+                                tempstring_textBox = tempstring_textBox.Remove(tempControl.SelectionStart, tempControl.SelectionLength).Insert(tempControl.SelectionStart, e.KeyChar.ToString());
                             else
                                 tempstring_textBox = tempstring_textBox.Insert(tempControl.SelectionStart, e.KeyChar.ToString());
 
