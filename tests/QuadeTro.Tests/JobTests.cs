@@ -26,10 +26,11 @@ namespace QuadeTro.Tests
         public void NewMethodAddsTheEntryWithPidSetOne()
         {
             var ed = Ui.Editor();
-            Steps.NewMethod(ed, Steps.Fill("Warm", preMethod: true, temper: "40"));
+            Steps.NewMethod(ed, Steps.Fill("Warm", preMethod: true, temper: "40", creator: "Ann"));
             Assert.Equal(40, ((PreMethod)Steps.Set(ed)["Warm"]).TargetBlockTemperature);
-            Steps.NewMethod(ed, Steps.Fill("Denature"));
+            Steps.NewMethod(ed, Steps.Fill("Denature", creator: "Bob"));
             Assert.Equal("Denature", Ui.Run(() => ed.cB_method.Text));
+            Assert.Equal("Bob", ((Method)Steps.Set(ed)["Denature"]).creator);
             var pid = ((Method)Steps.Set(ed)["Denature"]).PidSet.PIDs.Single();
             Assert.Equal(new[] { 1, 60, 80, 250, 100 }, new[] { pid.number, pid.PHeating, pid.PCooling, pid.IHeating, pid.ICooling });
             // the new method's table is still empty, so no further method is begun
@@ -43,6 +44,7 @@ namespace QuadeTro.Tests
         {
             var ed = Steps.Loaded();
             var before = M1(ed);
+            before.date = new DateTime(2020, 1, 2);
             Ui.OnDialog(f => { Ui.Field<TextBox>(f, "edMethodName").Text = "M2"; Ui.Field<TextBox>(f, "edStartOrTargetTemper").Text = "30"; Ui.Button(f, "OK").PerformClick(); });
             Steps.Menu(ed, "renameMethodToolStripMenuItem");
             var renamed = (Method)Steps.Set(ed)["M2"];
@@ -50,6 +52,26 @@ namespace QuadeTro.Tests
             Assert.Equal(30, renamed.StartBlockTemperature);
             Assert.Same(before.PidSet, renamed.PidSet);
             Assert.Equal(3, renamed.Steps.Count);
+            Assert.Equal(before.date, renamed.date);
+
+            // a pre-method keeps its lid temperature; a well type is picked only where none is shown
+            var pre = (PreMethod)Steps.Set(ed)["Pre"];
+            pre.TargetLidTemp = 107;
+            Ui.Run(() => ed.cB_method.SelectedIndex = 0);
+            int shownWellType = -2;
+            Ui.OnDialog(f =>
+            {
+                var wellType = Ui.Field<ComboBox>(f, "cmbWellType");
+                shownWellType = wellType.SelectedIndex;
+                if (shownWellType < 0) wellType.SelectedIndex = 0;
+                Ui.Field<TextBox>(f, "edMethodName").Text = "Pre2";
+                Ui.Button(f, "OK").PerformClick();
+            });
+            Steps.Menu(ed, "renameMethodToolStripMenuItem");
+            var renamedPre = (PreMethod)Steps.Set(ed)["Pre2"];
+            Assert.Equal(0, shownWellType);
+            Assert.Equal(pre.TargetLidTemp, renamedPre.TargetLidTemp);
+            Assert.Equal(pre.date, renamedPre.date);
         }
 
         [Fact]
@@ -60,6 +82,16 @@ namespace QuadeTro.Tests
             Steps.Menu(ed, "deleteMethodToolStripMenuItem");
             Assert.False(Steps.Set(ed).ContainsKey("M1"));
             Assert.Equal(new[] { "Pre" }, Ui.Run(() => ed.cB_method.Items.Cast<string>().ToArray()));
+
+            // the only entry left: its name leaves the combo and the menus that need one go off
+            var only = Steps.Sample();
+            only.PreMethods.Clear();
+            Ui.Run(() => ed.Load_MethodSet(only, false));
+            Ui.Click("Yes");
+            Steps.Menu(ed, "deleteMethodToolStripMenuItem");
+            Assert.Empty(Steps.Set(ed));
+            Assert.Empty(Ui.Run(() => ed.cB_method.Items.Cast<string>().ToArray()));
+            Assert.False(Ui.Run(() => Ui.Field<ToolStripMenuItem>(ed, "deleteMethodToolStripMenuItem").Enabled || Ui.Field<ToolStripMenuItem>(ed, "renameMethodToolStripMenuItem").Enabled));
         }
 
         [Fact]
@@ -324,6 +356,10 @@ namespace QuadeTro.Tests
             var other = Ui.Editor();
             Ui.Run(() => other.SetXMLString(xml));
             Assert.Contains("&lt;MethodName&gt;Old method&lt;/MethodName&gt;", xml);
+            Assert.Equal(xml, Ui.Run(() => other.GetXMLString()));
+            // text that is no parameter set is refused with a message and the set stays
+            Ui.Run(() => other.SetXMLString("no parameter set"));
+            Assert.Contains(Ui.Seen, s => s.EndsWith("|Incorrect XML file"));
             Assert.Equal(xml, Ui.Run(() => other.GetXMLString()));
         }
 

@@ -38,7 +38,7 @@ namespace QuadeTro.Tests
         }
 
         [Fact]
-        public void GetSeriesSkipsZeroSlopeAndDropsATrailingEmptyRow()
+        public void StepsCalcSkipsZeroSlopeAlsoInLoopsAndGetSeriesDropsATrailingEmptyRow()
         {
             var table = Table(new[] { 0.0, 50, 10, 0, 0 });
             table.Rows.Add(2, 2.0, DBNull.Value, DBNull.Value, 0.1, 0.0, 0.0, 0.1, 0, 0, 1, 110);
@@ -46,6 +46,12 @@ namespace QuadeTro.Tests
             Assert.Equal(10, seconds);
             Assert.Equal(1, steps);
             Assert.Equal(1, table.Rows.Count);
+
+            // step 2 has slope 0 and goes back to step 1 twice: its plateaus add, its ramps add nothing
+            var looped = Table(new[] { 2.0, 50, 10, 0, 0 }, new[] { 0.0, 60, 10, 1, 2 });
+            Assert.Equal((50 - 25) / 2.0 + 10 + 10 + 2 * ((60 - 50) / 2.0 + 10 + 10), StepsCalc.GetSeries(out steps, out serie, looped, 25), 6);
+            Assert.Equal(50 / 2.0 + 10 + 10 + 2 * ((60 - 50) / 2.0 + 10 + 10), StepsCalc.TimeCalc(out steps, looped), 6);
+            Assert.Equal(2 + 2 * 2, steps);
         }
 
         [Fact]
@@ -136,7 +142,7 @@ namespace QuadeTro.Tests
         }
 
         /// <summary>the setup dialog's OK check on the given entries, as ShowDialog prepares it</summary>
-        static bool Evaluate(ScriptEditor ed, string name, string temper, int wellType)
+        static bool Evaluate(ScriptEditor ed, string name, string temper, int wellType, string lid = "110")
         {
             return Ui.Run(() =>
             {
@@ -147,6 +153,7 @@ namespace QuadeTro.Tests
                 Ui.Field<TextBox>(dialog, "edMethodName").Text = name;
                 Ui.Field<TextBox>(dialog, "edStartOrTargetTemper").Text = temper;
                 Ui.Field<ComboBox>(dialog, "cmbWellType").SelectedIndex = wellType;
+                Ui.Field<TextBox>(dialog, "ed_LidTemper").Text = lid;
                 return (bool)Ui.Call(dialog, "EvaluateMethodData");
             });
         }
@@ -161,9 +168,79 @@ namespace QuadeTro.Tests
             Assert.False(Evaluate(ed, "Warm", "3", 0));
             Assert.False(Evaluate(ed, "Warm", "100", 0));
             Assert.False(Evaluate(ed, "Warm", "40", -1));
-            var expected = new[] { "Method Name is required!", "Method Name already exist!", "out of range: 3", "out of range: 100", "Well Type has to be selected!" };
+            Assert.False(Evaluate(ed, "Warm", "40", 0, ""));
+            var expected = new[] { "Method Name is required!", "Method Name already exist!", "out of range: 3", "out of range: 100", "Well Type has to be selected!", "LID-Temperature is invalid: " };
             Assert.Equal(expected.Length, Ui.Seen.Count);
             for (int i = 0; i < expected.Length; i++) Assert.Contains(expected[i], Ui.Seen[i]);
+        }
+
+        [Fact]
+        public void SetupDialogDropsOnlyTheRefusedCharacterTyped()
+        {
+            var ed = Steps.Loaded();
+            var (text, caret) = Ui.Run(() =>
+            {
+                var box = Ui.Field<TextBox>(new MethodMetadata(), "edMethodName");
+                box.Text = "Warm";
+                box.Select(2, 0);
+                Ui.Call(box, "WndProc", Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)'*', IntPtr.Zero));
+                return (box.Text, box.SelectionStart);
+            });
+            Assert.Equal("Warm", text);
+            Assert.Equal(2, caret);
+        }
+
+        [Fact]
+        public void CancelledEditsOfTheDeleteListChangeNothing()
+        {
+            var list = new List<string> { "Old" };
+            var shown = new List<string>();
+            Ui.Editor();
+            Action<Form> typeAndCancel(string text) => f => { Ui.All<TextBox>(f).Single().Text = text; Ui.Button(f, "Cancel").PerformClick(); };
+            Ui.OnDialog(f =>
+            {
+                var box = Ui.All<ListBox>(f).Single();
+                Ui.OnDialog(typeAndCancel("added"));
+                Ui.Button(f, "Add").PerformClick();
+                box.SelectedIndex = 0;
+                Ui.OnDialog(typeAndCancel("edited"));
+                Ui.Call(box, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                Ui.OnDialog(typeAndCancel("renamed"));
+                box.ContextMenuStrip.Items[0].PerformClick();
+                shown.AddRange(box.Items.Cast<string>());
+                Ui.OnDialog(d => { Ui.All<TextBox>(d).Single().Text = "New"; Ui.Button(d, "OK").PerformClick(); });
+                Ui.Button(f, "Add").PerformClick();
+                Ui.Button(f, "Cancel").PerformClick();
+            });
+            Assert.Equal(DialogResult.Cancel, Ui.Run(() => InputBox.ShowList("Delete methods", "deletelist:", ref list, null)));
+            Assert.Equal(new[] { "Old" }, shown);
+            Assert.Equal(new[] { "Old" }, list);
+        }
+
+        [Fact]
+        public void ARefusedPasteLeavesTheClipboardAsItWas()
+        {
+            var ed = Steps.Loaded();
+            var files = new System.Collections.Specialized.StringCollection { "/tmp/run.xml" };
+            var (text, kept) = Ui.Run(() =>
+            {
+                var data = new DataObject();
+                data.SetText("abc");
+                data.SetFileDropList(files);
+                Clipboard.SetDataObject(data, true);
+                var grid = Steps.Grid(ed);
+                grid.CurrentCell = grid[1, 0];
+                grid.BeginEdit(true);
+                var box = grid.EditingControl;
+                // a right click on the slope cell checks the clipboard text, which is no slope
+                var click = new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0);
+                Ui.Call(ed, "DataCellVerifyEvent_MouseDown", box, click);
+                Ui.Call(ed, "DataCellVerifyEvent_MouseUp", box, click);
+                grid.CancelEdit();
+                return (Clipboard.GetText(), Clipboard.GetFileDropList().Cast<string>().ToArray());
+            });
+            Assert.Equal("abc", text);
+            Assert.Equal(files.Cast<string>(), kept);
         }
 
         [Fact]

@@ -19,12 +19,13 @@ namespace QuadeTro.Tests
         public static void Menu(ScriptEditor ed, string item) => Ui.Run(() => Ui.Field<ToolStripMenuItem>(ed, item).PerformClick());
 
         /// <summary>fills the open setup dialog and presses OK</summary>
-        public static Action<Form> Fill(string name, bool preMethod = false, int wellType = 0, int fluid = 1, string temper = "25") => f =>
+        public static Action<Form> Fill(string name, bool preMethod = false, int wellType = 0, int fluid = 1, string temper = "25", string creator = null) => f =>
         {
             if (!(f is MethodMetadata)) { f.Close(); return; }
             if (Ui.Field<RadioButton>(f, "rbMethod").Enabled)
                 Ui.Field<RadioButton>(f, preMethod ? "rbPreMethod" : "rbMethod").Checked = true;
             Ui.Field<TextBox>(f, "edMethodName").Text = name;
+            if (creator != null) Ui.Field<TextBox>(f, "edNameOfCreator").Text = creator;
             if (wellType >= 0) Ui.Field<ComboBox>(f, "cmbWellType").SelectedIndex = wellType;
             if (!preMethod)
             {

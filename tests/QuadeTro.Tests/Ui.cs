@@ -28,9 +28,7 @@ namespace QuadeTro.Tests
             {
                 host = new Control();
                 host.CreateControl();
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => AnswerDialogs();
-                timer.Start();
+                AnsweringTimer();
                 ready.Set();
                 Application.Run();
             });
@@ -76,6 +74,15 @@ namespace QuadeTro.Tests
             Run(() => o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args));
 
+        /// <summary>a timer that answers dialogs; Mono does not tick a timer again while its tick runs</summary>
+        static System.Windows.Forms.Timer AnsweringTimer()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+            return timer;
+        }
+
         static readonly HashSet<Form> answering = new HashSet<Form>();
         static void AnswerDialogs()
         {
@@ -86,8 +93,10 @@ namespace QuadeTro.Tests
             Action<Form> handler = null;
             lock (handlers) if (handlers.Count > 0) handler = handlers.Dequeue();
             answering.Add(dialog);
+            // the dialogs that the handler opens in turn are answered by a timer of their own
+            var nested = AnsweringTimer();
             try { if (handler != null) handler(dialog); else dialog.Close(); }
-            finally { answering.Remove(dialog); }
+            finally { nested.Dispose(); answering.Remove(dialog); }
         }
     }
 }
