@@ -1048,7 +1048,9 @@ namespace QuadeTro
 			InputValid = EvaluateMethodData();
 			// InputValid must be true before Close so that FormClosing saves instead of asking.
 			if (InputValid) {
-				ScriptEditor.EnableDataGridView(true);
+				// A pre-method has no step table, which would otherwise stay shown (and fail the
+				// table check on saving) after its setup.
+				ScriptEditor.EnableDataGridView(!rbPreMethod.Checked);
 				Close();
 			}
 		}

@@ -72,6 +72,7 @@ namespace QuadeTro.Tests
             Assert.Equal(0, shownWellType);
             Assert.Equal(pre.TargetLidTemp, renamedPre.TargetLidTemp);
             Assert.Equal(pre.date, renamedPre.date);
+            Assert.False(Ui.Run(() => Steps.Grid(ed).Visible));
         }
 
         [Fact]
