@@ -687,8 +687,9 @@ namespace QuadeTro
             dataGridView.EndEdit();
             try
             {
-                // A single row is only the placeholder, so there is nothing to draw.
-                if (dataGridView.Rows.Count == 1) return;
+                // A single row is only the placeholder, so there is nothing to draw. While the
+                // tables are switched there is no placeholder, and a single row is a step.
+                if (dataGridView.Rows.Count == 1 && dataGridView.AllowUserToAddRows) return;
 
                 for (int i = 0; i < Source_DataTable[activDataTable].Rows.Count; i++)
                 {

@@ -275,6 +275,15 @@ namespace QuadeTro.Tests
             Assert.Equal(series[0].Points.Last().XValue, total);
             Assert.Equal(total * 1.1, series[1].Points.Last().XValue, 6);
             Assert.Equal(TimeSpan.FromSeconds(total).ToString(@"dd\.hh\:mm\:ss"), Ui.Run(() => Ui.Field<Label>(ed, "l_totalTime").Text));
+
+            // a method of a single step is previewed when it is selected
+            var single = Steps.Sample();
+            single.Methods[0].Steps.RemoveRange(1, 2);
+            Ui.Run(() => { ed.Load_MethodSet(single, false); ed.cB_method.SelectedIndex = 1; Application.DoEvents(); });
+            // (the step in edit holds its overshoot as a proposed value, which a copy of the table leaves out)
+            var (expected, points) = Ui.Run(() => (StepsCalc.GetSeries(out int steps, out MethSeries serie, Steps.Table(ed), 25), serie.Points.Count));
+            Assert.Equal(expected, Ui.Field<double>(ed, "totalseconds"), 6);
+            Assert.Equal(points, Ui.Run(() => chart.Series[0].Points.Count));
         }
 
         [Fact]
