@@ -177,7 +177,6 @@ namespace QuadeTro.Tests
         [Fact]
         public void SetupDialogDropsOnlyTheRefusedCharacterTyped()
         {
-            var ed = Steps.Loaded();
             var (text, caret) = Ui.Run(() =>
             {
                 var box = Ui.Field<TextBox>(new MethodMetadata(), "edMethodName");
@@ -195,7 +194,6 @@ namespace QuadeTro.Tests
         {
             var list = new List<string> { "Old" };
             var shown = new List<string>();
-            Ui.Editor();
             Action<Form> typeAndCancel(string text) => f => { Ui.All<TextBox>(f).Single().Text = text; Ui.Button(f, "Cancel").PerformClick(); };
             Ui.OnDialog(f =>
             {
