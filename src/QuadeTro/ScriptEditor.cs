@@ -687,9 +687,9 @@ namespace QuadeTro
             dataGridView.EndEdit();
             try
             {
-                // A single row is only the placeholder, so there is nothing to draw. While the
-                // tables are switched there is no placeholder, and a single row is a step.
-                if (dataGridView.Rows.Count == 1 && dataGridView.AllowUserToAddRows) return;
+                // A single row that is the placeholder leaves nothing to draw. While the tables are
+                // switched there is no placeholder, and a single row is a step.
+                if (dataGridView.Rows.Count == 1 && dataGridView.Rows[0].IsNewRow) return;
 
                 for (int i = 0; i < Source_DataTable[activDataTable].Rows.Count; i++)
                 {
