@@ -48,7 +48,7 @@ namespace QuadeTro
                 // Ramp time is the temperature difference over the slope, e.g. from 0 to 95 °C at
                 // 2 K/s gives 47.5 s; a zero slope adds no ramp time, as in GetSeries.
                 if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
-                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
+                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 serie.Points.Add(new DataPoint(
                     seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
@@ -59,7 +59,7 @@ namespace QuadeTro
                 steps++;
 
                 ///jump
-                if ((int)activDataTable.Rows[i]["loops"] > 0 && (int)activDataTable.Rows[i]["go to step"] > 0)
+                if ((int)activDataTable.Rows[i][COLNAME_LOOPS] > 0 && (int)activDataTable.Rows[i][COLNAME_GOTO] > 0)
                 {
                     for (int count = 0; count < (int)activDataTable.Rows[i][COLNAME_LOOPS]; count++)
                     {
@@ -69,7 +69,7 @@ namespace QuadeTro
                         {
                             // Replays steps from the target up to and including the current step
                             // once per loop, adding time and steps.
-                            TimeCalc((int)activDataTable.Rows[i][COLNAME_GOTO], (int)i + 1, serie, activDataTable, ref seconds, ref steps);
+                            TimeCalc((int)activDataTable.Rows[i][COLNAME_GOTO], i + 1, serie, activDataTable, ref seconds, ref steps);
                         }
                     }
                 }
@@ -92,25 +92,25 @@ namespace QuadeTro
 
             for (int i = 0; i <= activDataTable.Rows.Count - 1; i++)
             {
-                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
-                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 serie.Points.Add(new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]));
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
-                seconds += (double)activDataTable.Rows[i]["plateau time\nin s"];
+                seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
                 serie.Points.Add(new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]));
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 steps++;
 
                 ///jump
-                if ((int)activDataTable.Rows[i]["loops"] > 0 && (int)activDataTable.Rows[i]["go to step"] > 0)
+                if ((int)activDataTable.Rows[i][COLNAME_LOOPS] > 0 && (int)activDataTable.Rows[i][COLNAME_GOTO] > 0)
                 {
-                    for (int count = 0; count < (int)activDataTable.Rows[i]["loops"]; count++)
+                    for (int count = 0; count < (int)activDataTable.Rows[i][COLNAME_LOOPS]; count++)
                     {
-                        if (i >= (int)activDataTable.Rows[i]["go to step"])
+                        if (i >= (int)activDataTable.Rows[i][COLNAME_GOTO])
                         {
-                            TimeCalc((int)activDataTable.Rows[i]["go to step"], (int)i + 1, serie, activDataTable, ref seconds, ref steps);
+                            TimeCalc((int)activDataTable.Rows[i][COLNAME_GOTO], i + 1, serie, activDataTable, ref seconds, ref steps);
                         }
                     }
                 }
@@ -137,22 +137,21 @@ namespace QuadeTro
                 if (steps > 100000)
                     throw new InvalidOperationException("more than 100.000 steps are not allowed");
 
-                TimeSpan runTime = TimeSpan.FromSeconds(seconds);
                 if (TimeSpan.FromSeconds(seconds).TotalHours > 12)
                     throw new InvalidOperationException("runtime of more than 12 hours is not allowed");
 
                 // Time is rebuilt from the last point's x value, not added to seconds, so seconds
                 // always follows the curve end. A zero slope adds no ramp time.
-                seconds = (double)serie.Points[serie.Points.Count - 1].XValue;
-                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
-                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                seconds = serie.Points[serie.Points.Count - 1].XValue;
+                if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
                 serie.Points.Add(dataPoint);
 
-                seconds += (double)activDataTable.Rows[i]["plateau time\nin s"];
+                seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
                 dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
                 serie.Points.Add(dataPoint);
 
                 steps++;
@@ -160,13 +159,13 @@ namespace QuadeTro
                 // The last replayed row is the one that started the jump; skipping its jump here
                 // avoids recursing into the same loop again.
                 if (i == stop - 1) { }
-                else if ((int)activDataTable.Rows[i]["loops"] > 0 && (int)activDataTable.Rows[i]["go to step"] > 0)
+                else if ((int)activDataTable.Rows[i][COLNAME_LOOPS] > 0 && (int)activDataTable.Rows[i][COLNAME_GOTO] > 0)
                 {
-                    for (int count = 0; count < (int)activDataTable.Rows[i]["loops"]; count++)
+                    for (int count = 0; count < (int)activDataTable.Rows[i][COLNAME_LOOPS]; count++)
                     {
-                        if (i >= (int)activDataTable.Rows[i]["go to step"])
+                        if (i >= (int)activDataTable.Rows[i][COLNAME_GOTO])
                         {
-                            TimeCalc((int)activDataTable.Rows[i]["go to step"], (int)i + 1, serie, activDataTable, ref seconds, ref steps);
+                            TimeCalc((int)activDataTable.Rows[i][COLNAME_GOTO], i + 1, serie, activDataTable, ref seconds, ref steps);
                         }
                     }
                 }
@@ -184,7 +183,7 @@ namespace QuadeTro
         public static double GetSeries(out int steps, out MethSeries serie, DataTable activDataTable, double startTemp)
         {
             serie = new MethSeries();
-            serie.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
+            serie.ChartType = SeriesChartType.Line;
             serie.Color = System.Drawing.Color.Red;
             serie.BorderWidth = 2;
             serie.Points.Add(new DataPoint(0, startTemp));
@@ -209,48 +208,48 @@ namespace QuadeTro
             {
                 // A zero or negative slope adds no ramp time, so the plateau point is drawn at the
                 // same time as the previous point.
-                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
+                if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
                 {
-                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 }
 
                 dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
                 serie.Points.Add(dataPoint);
 
-                seconds += (double)activDataTable.Rows[i]["plateau time\nin s"];
+                seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
 
                 double overshoot = 0;
                 // Overshoot time adds to the plateau, plus ramp time up and down at the two
                 // overshoot slopes; e.g. 5 K at 1 and 2.5 K/s adds 5 s plus 2 s. A zero slope
                 // contributes nothing.
-                overshoot += (double)activDataTable.Rows[i]["overshoot time\nin s"];
-                if ((double)activDataTable.Rows[i]["overshoot slope 1\nin K/s"] != 0)
+                overshoot += (double)activDataTable.Rows[i][COLNAME_OVER_TIME];
+                if ((double)activDataTable.Rows[i][COLNAME_OVER_SLOPE1] != 0)
                 {
-                    overshoot += Math.Abs((double)activDataTable.Rows[i]["overshoot temp\nin °C"] / (double)activDataTable.Rows[i]["overshoot slope 1\nin K/s"]);
+                    overshoot += Math.Abs((double)activDataTable.Rows[i][COLNAME_OVER_TEMP] / (double)activDataTable.Rows[i][COLNAME_OVER_SLOPE1]);
                 }
-                if ((double)activDataTable.Rows[i]["overshoot slope 2\nin K/s"] != 0)
+                if ((double)activDataTable.Rows[i][COLNAME_OVER_SLOPE2] != 0)
                 {
-                    overshoot += Math.Abs((double)activDataTable.Rows[i]["overshoot temp\nin °C"] / (double)activDataTable.Rows[i]["overshoot slope 2\nin K/s"]);
+                    overshoot += Math.Abs((double)activDataTable.Rows[i][COLNAME_OVER_TEMP] / (double)activDataTable.Rows[i][COLNAME_OVER_SLOPE2]);
                 }
                 seconds += overshoot;
 
                 // The plateau end point includes the overshoot time although the curve stays at
                 // the plateau temperature.
                 dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
                 serie.Points.Add(dataPoint);
 
                 steps++;
 
                 ///jump
-                if ((int)activDataTable.Rows[i]["loops"] > 0 && (int)activDataTable.Rows[i]["go to step"] > 0)
+                if ((int)activDataTable.Rows[i][COLNAME_LOOPS] > 0 && (int)activDataTable.Rows[i][COLNAME_GOTO] > 0)
                 {
-                    for (int count = 0; count < (int)activDataTable.Rows[i]["loops"]; count++)
+                    for (int count = 0; count < (int)activDataTable.Rows[i][COLNAME_LOOPS]; count++)
                     {
-                        if (i >= (int)activDataTable.Rows[i]["go to step"])
+                        if (i >= (int)activDataTable.Rows[i][COLNAME_GOTO])
                         {
-                            GetSeries((int)activDataTable.Rows[i]["go to step"], (int)i + 1, ref serie, activDataTable, ref seconds, ref steps);
+                            GetSeries((int)activDataTable.Rows[i][COLNAME_GOTO], i + 1, ref serie, activDataTable, ref seconds, ref steps);
                         }
                     }
                 }
@@ -275,35 +274,34 @@ namespace QuadeTro
                 if (steps > 100000)
                     throw new InvalidOperationException("more than 100.000 steps are not allowed");
 
-                TimeSpan runTime = TimeSpan.FromSeconds(seconds);
                 // Days counts whole days, so any runtime of 7 days or more raises the exception.
                 if (TimeSpan.FromSeconds(seconds).Days >= 7)
                     throw new InvalidOperationException("runtime of more than 7 days are not allowed");
 
                 // A zero slope adds no ramp time, as in the first pass.
-                seconds = (double)serie.Points[serie.Points.Count - 1].XValue;
-                if ((double)activDataTable.Rows[i]["slope\nin K/s"] > 0)
-                    seconds += Math.Abs((double)activDataTable.Rows[i]["plateau temp.\nin °C"] - (double)serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i]["slope\nin K/s"];
+                seconds = serie.Points[serie.Points.Count - 1].XValue;
+                if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
+                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
                 serie.Points.Add(dataPoint);
 
-                seconds += (double)activDataTable.Rows[i]["plateau time\nin s"];
+                seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
 
                 double overshoot = 0;
-                overshoot += (double)activDataTable.Rows[i]["overshoot time\nin s"];
-                if ((double)activDataTable.Rows[i]["overshoot slope 1\nin K/s"] != 0)
+                overshoot += (double)activDataTable.Rows[i][COLNAME_OVER_TIME];
+                if ((double)activDataTable.Rows[i][COLNAME_OVER_SLOPE1] != 0)
                 {
-                    overshoot += Math.Abs((double)activDataTable.Rows[i]["overshoot temp\nin °C"] / (double)activDataTable.Rows[i]["overshoot slope 1\nin K/s"]);
+                    overshoot += Math.Abs((double)activDataTable.Rows[i][COLNAME_OVER_TEMP] / (double)activDataTable.Rows[i][COLNAME_OVER_SLOPE1]);
                 }
-                if ((double)activDataTable.Rows[i]["overshoot slope 2\nin K/s"] != 0)
+                if ((double)activDataTable.Rows[i][COLNAME_OVER_SLOPE2] != 0)
                 {
-                    overshoot += Math.Abs((double)activDataTable.Rows[i]["overshoot temp\nin °C"] / (double)activDataTable.Rows[i]["overshoot slope 2\nin K/s"]);
+                    overshoot += Math.Abs((double)activDataTable.Rows[i][COLNAME_OVER_TEMP] / (double)activDataTable.Rows[i][COLNAME_OVER_SLOPE2]);
                 }
                 seconds += overshoot;
 
                 dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i]["plateau temp.\nin °C"]);
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
                 serie.Points.Add(dataPoint);
 
                 steps++;
@@ -311,13 +309,13 @@ namespace QuadeTro
                 // Same rule as the other recursion: the row that opened this jump does not jump
                 // again.
                 if (i == stop - 1) { }
-                else if ((int)activDataTable.Rows[i]["loops"] > 0 && (int)activDataTable.Rows[i]["go to step"] > 0)
+                else if ((int)activDataTable.Rows[i][COLNAME_LOOPS] > 0 && (int)activDataTable.Rows[i][COLNAME_GOTO] > 0)
                 {
-                    for (int count = 0; count < (int)activDataTable.Rows[i]["loops"]; count++)
+                    for (int count = 0; count < (int)activDataTable.Rows[i][COLNAME_LOOPS]; count++)
                     {
-                        if (i >= (int)activDataTable.Rows[i]["go to step"])
+                        if (i >= (int)activDataTable.Rows[i][COLNAME_GOTO])
                         {
-                            GetSeries((int)activDataTable.Rows[i]["go to step"], (int)i + 1, ref serie, activDataTable, ref seconds, ref steps);
+                            GetSeries((int)activDataTable.Rows[i][COLNAME_GOTO], i + 1, ref serie, activDataTable, ref seconds, ref steps);
                         }
                     }
                 }
