@@ -358,7 +358,7 @@ namespace QuadeTro
             // Steps of the second variant (3840000) never get an overshoot.
             if (model == 3840000)
             {
-                return (OverShoot)null;
+                return null;
             }
 
 
@@ -759,7 +759,7 @@ namespace QuadeTro
 
         private void tB_description_TextChanged(object sender, EventArgs e)
         {
-            string str = ((TextBox)sender).Text.ToString();
+            string str = ((TextBox)sender).Text;
             if (!String.IsNullOrEmpty(str))
             {
                 // Drops the last character when the text breaks the creator pattern or reaches
@@ -1019,7 +1019,7 @@ namespace QuadeTro
                     }
                 }
             }
-            PIDSetForm.ShowDialog(ref temp, cB_method.Text.ToString());
+            PIDSetForm.ShowDialog(ref temp, cB_method.Text);
         }
 
         private void addNewToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1413,7 +1413,6 @@ namespace QuadeTro
                 object tempVal = dMethodSet.ElementAt(i).Value;
                 if (tempVal.GetType() == typeof(Method))
                 {
-                    Method tempMeth = (Method)tempVal;
                     tempMethodSet.Methods.Add((Method)tempVal);
                 }
                 else
@@ -1603,7 +1602,6 @@ namespace QuadeTro
             // The bytes are UTF-8, as the readers expect without a declaration. The stream is read
             // twice, once for validation and once for deserializing.
             byte[] byteArray = Encoding.UTF8.GetBytes(xmlInput);
-            StringReader tempSR = new StringReader(xmlInput);
             MemoryStream tempStream = new MemoryStream(byteArray);
             XmlDocument XmlDoc = new XmlDocument();
             XmlDoc.XmlResolver = null;
@@ -1631,7 +1629,6 @@ namespace QuadeTro
         public void Load_MethodSet(MethodSet temp_methodSet, bool IgnoreFileErrors)
         {
             int i = 0;
-            MethodSet tempMethodSet = GetMethodSet();
             ResetMethod();
             cB_method.Items.Clear();
             // Replaces the whole set. PreMethods are added before Methods. Dictionary.Add throws
@@ -1668,7 +1665,7 @@ namespace QuadeTro
 
             // First() throws on an empty dictionary, so a set without any Method or PreMethod does
             // not get past this point.
-            object firstItem = dMethodSet.Values.First();
+            dMethodSet.Values.First();
             // activMethod is reset before the tables are rebuilt, so the selection change at the
             // end starts from method 0.
             activMethod = 0;
@@ -1824,8 +1821,6 @@ namespace QuadeTro
                 //current/newSelected method
                 if (cB_method.SelectedIndex >= 0 && dMethodSet.Count >= cB_method.Items.Count)
                 {
-                    string newMeth = cB_method.SelectedItem.ToString();
-
                     if (dataGridView.Visible)//DataTable steps - Methods/Premethods hat Step-Tabelle
                     {
                         // PidSet is read before assigning Steps and written back after, in the
@@ -1857,12 +1852,10 @@ namespace QuadeTro
 
 
                     //draw chart and dataTable
-                    string temp_currentMeth = cB_method.SelectedItem.ToString();
-
                     if (!bCheckError)
                     {
                         // Binds the new method's table and redraws the chart.
-                        int newIndxMet = ChangeDataTable(activMethod);
+                        ChangeDataTable(activMethod);
                     }
                 }
 
@@ -2042,7 +2035,7 @@ namespace QuadeTro
                 // the remaining tables.
                 for (int i = 1; i < Source_DataTable.Count; i++)
                 {
-                    StepsCalc.GetSeries(out value_1, out temp_chart, Source_DataTable[i], System.Convert.ToDouble(25));
+                    StepsCalc.GetSeries(out value_1, out temp_chart, Source_DataTable[i], 25);
                     StepsCalc.TimeCalc(Source_DataTable[i]);
                     chart.Series.Clear();
                 }
@@ -2121,7 +2114,6 @@ namespace QuadeTro
 
                 if (e.Button == MouseButtons.Right)
                 {
-                    string tempstring_textBox = a_textBox.Text.Remove(a_textBox.SelectionStart, a_textBox.SelectionLength);
                     char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
                     string tempString;
 
@@ -2131,7 +2123,7 @@ namespace QuadeTro
                     {
                         // The paste is checked when the cell has no decimal separator yet, when
                         // the clipboard has none, or when the clipboard parses as a double.
-                        if (!a_textBox.Text.Contains(decimalSign) | !Clipboard.GetText().Contains(decimalSign) | Double.TryParse(Clipboard.GetText(), out double temp_doubleValue))
+                        if (!a_textBox.Text.Contains(decimalSign) | !Clipboard.GetText().Contains(decimalSign) | Double.TryParse(Clipboard.GetText(), out _))
                         {
 
                             tempString = a_textBox.Text;//Check and limit strLen
@@ -2203,7 +2195,7 @@ namespace QuadeTro
                     {
                         // For integer columns the clipboard text alone must parse as Int32 before
                         // the combined text is checked.
-                        if (!Int32.TryParse(Clipboard.GetText(), out int temp_intValue))
+                        if (!Int32.TryParse(Clipboard.GetText(), out _))
                         {
                             ClipboardTempCell.GetClipboard();
                         }
@@ -2283,13 +2275,12 @@ namespace QuadeTro
                         a_textBox.BackColor = Color.White;
                     };
 
-                    string tempstring_textBox = a_textBox.Text.Remove(a_textBox.SelectionStart, a_textBox.SelectionLength);
                     char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
 
                     //temperature values
                     if (dataGridView.CurrentCell.ColumnIndex >= 1 && dataGridView.CurrentCell.ColumnIndex <= 7)
                     {
-                        if (!a_textBox.Text.Contains(decimalSign) | !Clipboard.GetText().Contains(decimalSign) | Double.TryParse(Clipboard.GetText(), out double temp_doubleValue))
+                        if (!a_textBox.Text.Contains(decimalSign) | !Clipboard.GetText().Contains(decimalSign) | Double.TryParse(Clipboard.GetText(), out _))
                         {
                             string tempString;
                             tempString = a_textBox.Text;//Check and limit strLen
@@ -2368,7 +2359,7 @@ namespace QuadeTro
                     //ints
                     if (dataGridView.CurrentCell.ColumnIndex == 8 | dataGridView.CurrentCell.ColumnIndex == 9 | dataGridView.CurrentCell.ColumnIndex == 10 | dataGridView.CurrentCell.ColumnIndex == 11)
                     {
-                        if (!Int32.TryParse(Clipboard.GetText(), out int temp_intValue))
+                        if (!Int32.TryParse(Clipboard.GetText(), out _))
                         {
                             ClipboardTempCell.GetClipboard();
                         }
@@ -2446,7 +2437,6 @@ namespace QuadeTro
             {
                 DataGridViewTextBoxEditingControl tempControl = (DataGridViewTextBoxEditingControl)sender;
                 string tempstring_textBox = tempControl.Text;
-                char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
                 Timer TimerCellBG = new Timer();
                 TimerCellBG.Interval = 100;
                 TimerCellBG.Tick += delegate (object sender_tick, EventArgs args)
@@ -2609,7 +2599,6 @@ namespace QuadeTro
         {
             // Returns true when nothing more should be checked: a rejected non-digit, or a control
             // key such as Backspace. Otherwise tempstring_textBox holds the predicted text.
-            char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
 
             if (!char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
             {
@@ -3588,7 +3577,7 @@ namespace QuadeTro
                 {
                     // Before the first row, the predecessor temperature is the method's start
                     // temperature.
-                    sycleTemperDest = Convert.ToDouble(tB_startTemp.Text.ToString());
+                    sycleTemperDest = Convert.ToDouble(tB_startTemp.Text);
                 }
 
                 //Only works for the same curve continoulsy from one step to the previous, otherwise exit
@@ -3664,7 +3653,7 @@ namespace QuadeTro
                 {
                     if (RowIdx == 0)
                     {
-                        TemperStart = Convert.ToDouble(this.tB_startTemp.Text.ToString());
+                        TemperStart = Convert.ToDouble(this.tB_startTemp.Text);
                     }
                     else
                     {
@@ -3690,12 +3679,12 @@ namespace QuadeTro
                     }
                     else
                     {
-                        dataGridView[COLNAME_OVER_SLOPE1, RowIdx].Value = (double)os.Slope1;
+                        dataGridView[COLNAME_OVER_SLOPE1, RowIdx].Value = os.Slope1;
                     }
 
-                    dataGridView[COLNAME_OVER_SLOPE2, RowIdx].Value = (double)os.Slope2;
-                    dataGridView[COLNAME_OVER_TEMP, RowIdx].Value = (double)os.Temper;
-                    dataGridView[COLNAME_OVER_TIME, RowIdx].Value = (double)os.Time;
+                    dataGridView[COLNAME_OVER_SLOPE2, RowIdx].Value = os.Slope2;
+                    dataGridView[COLNAME_OVER_TEMP, RowIdx].Value = os.Temper;
+                    dataGridView[COLNAME_OVER_TIME, RowIdx].Value = os.Time;
                 }
                 else
                 {
@@ -3709,11 +3698,11 @@ namespace QuadeTro
                 // of an int or double 0 gives "0" in any culture.
                 if (dataGridView[COLNAME_OVER_SLOPE1, RowIdx].Value.ToString() == "0")
                 {
-                    dataGridView[COLNAME_OVER_SLOPE1, RowIdx].Value = (double)0.1;
+                    dataGridView[COLNAME_OVER_SLOPE1, RowIdx].Value = 0.1;
                 }
                 if (dataGridView[COLNAME_OVER_SLOPE2, RowIdx].Value.ToString() == "0")
                 {
-                    dataGridView[COLNAME_OVER_SLOPE2, RowIdx].Value = (double)0.1;
+                    dataGridView[COLNAME_OVER_SLOPE2, RowIdx].Value = 0.1;
                 }
             }
             catch 
@@ -3914,8 +3903,7 @@ namespace QuadeTro
         {
             // The method set XML is escaped into the text of the MethodsXML parameter. No PID part
             // is added.
-            string returnString = GenerateParaSet(ReplaceXMLEntities(SaveXML(false)), "");
-            return returnString;
+            return GenerateParaSet(ReplaceXMLEntities(SaveXML(false)), "");
         }
         
         /// <summary>
@@ -3934,7 +3922,6 @@ namespace QuadeTro
 
             MethodSet resultMethodSet = new MethodSet();
             byte[] byteArray = Encoding.UTF8.GetBytes(xmlInput);
-            StringReader tempSR = new StringReader(xmlInput);
             MemoryStream tempStream = new MemoryStream(byteArray);
             try
             {
@@ -4013,7 +4000,6 @@ namespace QuadeTro
         {
             ParameterSet resultParaSetTemp = new ParameterSet();
             byte[] byteArray = Encoding.UTF8.GetBytes(ParaSetString);
-            StringReader tempSR = new StringReader(ParaSetString);
             MemoryStream tempStream = new MemoryStream(byteArray);
 
             methSet = "";
@@ -4058,8 +4044,6 @@ namespace QuadeTro
         /// </summary>
         private string CutParaSettoMethodSet(string ParaSet)
         {
-            string Temp = ParaSet;
-
             try
             {
                 if (ParaSet.Contains("&lt;"))
@@ -4069,7 +4053,6 @@ namespace QuadeTro
                 if (ParaSet.IndexOf("</MethodSet>") + "</MethodSet>".Length == ParaSet.Length)
                     return ParaSet;
 
-                string Vorher = ParaSet;
                 ParaSet = ParaSet.Remove(0, ParaSet.IndexOf("<MethodSet>")); //entfernt das was vorher und genau auf &quot; endet
                 ParaSet = ParaSet.Remove(ParaSet.IndexOf("</MethodSet>") + "</MethodSet>".Length);
             }
@@ -4096,13 +4079,11 @@ namespace QuadeTro
 
                 if (e.Button == MouseButtons.Right)
                 {
-                    string tempstring_textBox = tempControl.Text.Remove(tempControl.SelectionStart, tempControl.SelectionLength);
-                    char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
 
                     // An integer clipboard is checked as a start temperature: at most 99 °C for
                     // the block and 115 °C for the LID. Non-integer text is allowed only into the
                     // creator box, within its pattern and 100 characters.
-                    if (!Int32.TryParse(Clipboard.GetText(), out int temp_intValue))
+                    if (!Int32.TryParse(Clipboard.GetText(), out _))
                     {
                         if (tempControl.Name == "tB_creator")
                         {
@@ -4186,11 +4167,9 @@ namespace QuadeTro
                         tempControl.BackColor = Color.White;
                     };
 
-                    string tempstring_textBox = tempControl.Text.Remove(tempControl.SelectionStart, tempControl.SelectionLength);
-                    char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
 
 
-                    if (!Int32.TryParse(Clipboard.GetText(), out int temp_intValue))
+                    if (!Int32.TryParse(Clipboard.GetText(), out _))
                     {
                         if (tempControl.Name == "tB_creator")
                         {
@@ -4264,7 +4243,6 @@ namespace QuadeTro
             {
                 TextBox tempControl = (TextBox)sender;
                 string tempstring_textBox = tempControl.Text;
-                char decimalSign = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
                 Timer TimerCellBG = new Timer();
                 TimerCellBG.Interval = 100;
                 TimerCellBG.Tick += delegate (object sender_tick, EventArgs args)
