@@ -695,7 +695,7 @@ namespace PIDSet
             return xml;
         }
 
-        private string MakeXMLEntities(string xml)
+        private string ResolveXMLEntities(string xml)
         {
             xml = xml.Replace("&amp;", "&");
             xml = xml.Replace("&gt;", ">");

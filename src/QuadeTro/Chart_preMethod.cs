@@ -31,15 +31,15 @@ namespace QuadeTro
             area.AxisX.Maximum = 15;
             area.AxisX.MajorGrid.Interval = 10;
             area.AxisX.Interval = 10;
-            CustomLabel x = new CustomLabel();
-            x.Text = "RT";
+            CustomLabel rtLabel = new CustomLabel();
+            rtLabel.Text = "RT";
             // Custom labels sit at axis positions outside the 0 to 99 range of the y axis.
-            x.ToPosition = 40;
-            area.AxisY.CustomLabels.Add(x);
-            CustomLabel y = new CustomLabel();
-            y.Text = "100";
-            y.ToPosition = 196;
-            area.AxisY.CustomLabels.Add(y);
+            rtLabel.ToPosition = 40;
+            area.AxisY.CustomLabels.Add(rtLabel);
+            CustomLabel label100 = new CustomLabel();
+            label100.Text = "100";
+            label100.ToPosition = 196;
+            area.AxisY.CustomLabels.Add(label100);
             area.AxisY.MajorGrid.Interval = 20;
             area.AxisY.Minimum = 0;
             // The y range tops out at 99, so target temperatures above that are drawn outside the
@@ -63,34 +63,34 @@ namespace QuadeTro
             // kept.
             ResetAutoValues();
 
-            Series area1 = new Series();
-            Series area2 = new Series();
+            Series rampSeries = new Series();
+            Series holdSeries = new Series();
 
-            area1.ChartType = SeriesChartType.Line;
-            area2.ChartType = SeriesChartType.Line;
+            rampSeries.ChartType = SeriesChartType.Line;
+            holdSeries.ChartType = SeriesChartType.Line;
 
-            area2.BorderDashStyle = ChartDashStyle.Dash;
+            holdSeries.BorderDashStyle = ChartDashStyle.Dash;
 
             //set settings of the data points
-            area1.Color = Color.Black;
-            area1.BorderWidth = 3;
+            rampSeries.Color = Color.Black;
+            rampSeries.BorderWidth = 3;
 
             // The ramp starts at 20 °C at time 0 and reaches the target at 10 minutes.
-            area1.Points.AddXY(0, 20);
-            area1.Points.AddXY(10, targetTemp);
+            rampSeries.Points.AddXY(0, 20);
+            rampSeries.Points.AddXY(10, targetTemp);
 
-            this.Series.Add(area1);
+            this.Series.Add(rampSeries);
 
-            area2.ChartType = SeriesChartType.Line;
-            area2.BorderDashStyle = ChartDashStyle.Dash;
-            area2.Color = Color.Black;
-            area2.BorderWidth = 3;
+            holdSeries.ChartType = SeriesChartType.Line;
+            holdSeries.BorderDashStyle = ChartDashStyle.Dash;
+            holdSeries.Color = Color.Black;
+            holdSeries.BorderWidth = 3;
 
             //dashed continuation after 10 minutes, for target temperatures not reached within 10 minutes
-            area2.Points.AddXY(10, targetTemp);
-            area2.Points.AddXY(13, targetTemp);
+            holdSeries.Points.AddXY(10, targetTemp);
+            holdSeries.Points.AddXY(13, targetTemp);
 
-            this.Series.Add(area2);
+            this.Series.Add(holdSeries);
 
         }
     }

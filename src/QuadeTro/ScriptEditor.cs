@@ -332,7 +332,7 @@ namespace QuadeTro
             InitChart();
 
             // radioButton back colour
-            menuStrip1.Renderer = new MyRenderer();
+            menuStrip1.Renderer = new CheckedItemRenderer();
             // The assembly version is appended to the designer caption.
             Text += versionnr;
             PIDSetForm = new PIDSet.fPIDSet();
@@ -366,7 +366,7 @@ namespace QuadeTro
 
             //Small range a where overshoots wont make sence
             bool MeetsRules = true;
-            bool HeatingRamp = false;
+            bool CoolingRamp = false;
             double absoluteTemperDiff = 0;
             if (MeetsRules)
             {
@@ -382,20 +382,20 @@ namespace QuadeTro
                     absoluteTemperDiff = AbsoluteOverStepsTemperDiff;
                 }
 
-                // HeatingRamp is set when the destination is below the start. The thresholds that
+                // CoolingRamp is set when the destination is below the start. The thresholds that
                 // follow depend on it: 5 K or less rejects the step while it is not set, and 10 K
                 // or less while it is set.
                 if(TemperDest < TemperStart)
                 {
-                    HeatingRamp = true;
+                    CoolingRamp = true;
                 }
 
-                if(absoluteTemperDiff <= 5 && !HeatingRamp)
+                if(absoluteTemperDiff <= 5 && !CoolingRamp)
                 {
                     MeetsRules = false;
                 }
 
-                if(absoluteTemperDiff <= 10 && HeatingRamp)
+                if(absoluteTemperDiff <= 10 && CoolingRamp)
                 {
                     MeetsRules = false;
                 }
@@ -410,7 +410,7 @@ namespace QuadeTro
                 }
 
                 // A slope magnitude of 0.5 K/s or less rejects the step in either direction.
-                if((Math.Abs(Slope) <= 0.5 && !HeatingRamp) || (Math.Abs(Slope) <= 0.5 && HeatingRamp))
+                if((Math.Abs(Slope) <= 0.5 && !CoolingRamp) || (Math.Abs(Slope) <= 0.5 && CoolingRamp))
                 {
                     MeetsRules = false;
                 }
@@ -3159,12 +3159,12 @@ namespace QuadeTro
             {
                 if (cell.ContextMenuStrip == null)
                 {
-                    var testMouse = new ContextMenuStrip();
-                    testMouse.Items.Add("Insert new step");
-                    testMouse.Items.Add("Delete row");
-                    testMouse.Items[0].Click += Insert_row_Click;
-                    testMouse.Items[1].Click += Delete_Click;
-                    cell.ContextMenuStrip = testMouse;
+                    var cellMenu = new ContextMenuStrip();
+                    cellMenu.Items.Add("Insert new step");
+                    cellMenu.Items.Add("Delete row");
+                    cellMenu.Items[0].Click += Insert_row_Click;
+                    cellMenu.Items[1].Click += Delete_Click;
+                    cell.ContextMenuStrip = cellMenu;
                 }
             }
 
@@ -3534,17 +3534,17 @@ namespace QuadeTro
             }
 
             bool isCoolingRamp = TemperDest < TemperStart;
-            // sycleTemperStart walks backwards: it begins at this step's destination and becomes
+            // walkTemperStart walks backwards: it begins at this step's destination and becomes
             // each predecessor's plateau temperature in turn.
-            double sycleTemperStart = TemperDest;
-            double sycleTemperDest = 0.0;
+            double walkTemperStart = TemperDest;
+            double walkTemperDest = 0.0;
 
 
             bool isLoopStepRow = false;
             int IdxOfIncomingLoop = -1;
             int StepRowOfIncomingLoopSet = RowIdx;
             int LoopCntDown = 0;
-            double StrippingSyycle = 0.0;
+            double PreviousPlateautimeS = 0.0;
             // LoopCntDown is 0 for a plain walk. After a jump to a loop's end row it is raised to
             // RowIdx, so the walk covers only the loop body, from its end back down to RowIdx.
             for (int i = StepRowOfIncomingLoopSet; i >= LoopCntDown; i--)//from smaller to bigger row(idx) in datagrid for the relevant same ramp direction only!!!
@@ -3571,33 +3571,33 @@ namespace QuadeTro
 
                 if (iRowToProceedWith >= 0)
                 {
-                    sycleTemperDest = Convert.ToDouble(dataGridView[COLNAME_PLAT_TEMP, iRowToProceedWith].Value.ToString());
+                    walkTemperDest = Convert.ToDouble(dataGridView[COLNAME_PLAT_TEMP, iRowToProceedWith].Value.ToString());
                 }
                 else
                 {
                     // Before the first row, the predecessor temperature is the method's start
                     // temperature.
-                    sycleTemperDest = Convert.ToDouble(tB_startTemp.Text);
+                    walkTemperDest = Convert.ToDouble(tB_startTemp.Text);
                 }
 
                 //Only works for the same curve continoulsy from one step to the previous, otherwise exit
-                if (isCoolingRamp && sycleTemperDest < sycleTemperStart ||
-                    !isCoolingRamp && sycleTemperDest > sycleTemperStart)
+                if (isCoolingRamp && walkTemperDest < walkTemperStart ||
+                    !isCoolingRamp && walkTemperDest > walkTemperStart)
                 { 
                     break; 
                 }
                 
                 //Add diff Value Incrementally
-                calcResult += Math.Abs(sycleTemperStart - sycleTemperDest);
-                sycleTemperStart = sycleTemperDest;
+                calcResult += Math.Abs(walkTemperStart - walkTemperDest);
+                walkTemperStart = walkTemperDest;
 
                 //Verify if we must exit the prove
                 if (iRowToProceedWith >= 0)
                 {
-                    StrippingSyycle = Convert.ToDouble(dataGridView[COLNAME_PLAT_TIME, iRowToProceedWith].Value.ToString());
+                    PreviousPlateautimeS = Convert.ToDouble(dataGridView[COLNAME_PLAT_TIME, iRowToProceedWith].Value.ToString());
                     // A predecessor that holds its temperature ends the ramp. Its own difference
                     // has already been added.
-                    if (StrippingSyycle > 0)
+                    if (PreviousPlateautimeS > 0)
                     {
                         break;
                     }
@@ -3966,7 +3966,7 @@ namespace QuadeTro
         /// <summary>
         /// Maps the five entities back to their characters.
         /// </summary>
-        private string MakeXMLEntities(string xml)
+        private string ResolveXMLEntities(string xml)
         {
             xml = xml.Replace("&amp;", "&");
             xml = xml.Replace("&gt;", ">");
@@ -4047,7 +4047,7 @@ namespace QuadeTro
             try
             {
                 if (ParaSet.Contains("&lt;"))
-                    ParaSet = MakeXMLEntities(ParaSet);
+                    ParaSet = ResolveXMLEntities(ParaSet);
                 if (!ParaSet.Contains("<MethodSet>"))
                     return ParaSet;
                 if (ParaSet.IndexOf("</MethodSet>") + "</MethodSet>".Length == ParaSet.Length)
@@ -5384,7 +5384,7 @@ namespace QuadeTro
     /// <summary>
     /// radioButton back colour: the checked Mode item (Normal / Expert) gets a highlighted background
     /// </summary>
-    class MyRenderer : ToolStripProfessionalRenderer
+    class CheckedItemRenderer : ToolStripProfessionalRenderer
     {
         protected override void OnRenderMenuItemBackground(ToolStripItemRenderEventArgs e)
         {
