@@ -348,15 +348,15 @@ namespace QuadeTro
             int model = -1;
             if (cb_ModelType.SelectedIndex == 0)
             {
-                model = 960000;//ODTC96
+                model = VARIANT[0];//ODTC96
             }
             else if (cb_ModelType.SelectedIndex == 1)
             {
-                model = 3840000;//ODTC384
+                model = VARIANT[1];//ODTC384
             }
 
             // Steps of the second variant (3840000) never get an overshoot.
-            if (model == 3840000)
+            if (model == VARIANT[1])
             {
                 return null;
             }
@@ -1214,7 +1214,7 @@ namespace QuadeTro
                     //Add default pid settings
                     PIDSet.PID PID = new PIDSet.PID();
                     PID.number = 1;
-                    if (((Method)dMethodSet[MetaDataDlg.MethKey]).Variant == 960000)
+                    if (((Method)dMethodSet[MetaDataDlg.MethKey]).Variant == VARIANT[0])
                     {
                         // Phys. Einheit: °C
                         PID.PHeating = 60;
@@ -1227,7 +1227,7 @@ namespace QuadeTro
                         PID.ILid = 70;
                      
                     }
-                    else if (((Method)dMethodSet[MetaDataDlg.MethKey]).Variant == 3840000)
+                    else if (((Method)dMethodSet[MetaDataDlg.MethKey]).Variant == VARIANT[1])
                     {
                         // Phys. Einheit: °C
                         PID.PHeating = 100;
@@ -1771,7 +1771,7 @@ namespace QuadeTro
                 // DefaultValue, so it reaches tables cloned afterwards. The grid's NullValue
                 // changes how empty cells are displayed right away. For a PreMethod the cast
                 // throws, and the previous values stay.
-                if ( ( (Method)dMethodSet[ ( (ComboBox)sender ).Text ] ).Variant == 960000 )
+                if ( ( (Method)dMethodSet[ ( (ComboBox)sender ).Text ] ).Variant == VARIANT[ 0 ] )
                 {
                     this.SLOPE_MAX_INCL = 4.4;
                     this.Source_DataTable[ 0 ].Columns[ ScriptEditor.COLNAME_LID ].DefaultValue = 110;
@@ -1781,7 +1781,7 @@ namespace QuadeTro
 
                     WndLimits.SetText( WndLimits.Variant.v96 );
                 }
-                else if ( ( (Method)dMethodSet[ ( (ComboBox)sender ).Text ] ).Variant == 3840000 )
+                else if ( ( (Method)dMethodSet[ ( (ComboBox)sender ).Text ] ).Variant == VARIANT[ 1 ] )
                 {
                     this.SLOPE_MAX_INCL = 5.0;
                     this.Source_DataTable[ 0 ].Columns[ ScriptEditor.COLNAME_LID ].DefaultValue = 115;
