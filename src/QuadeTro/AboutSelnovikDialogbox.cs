@@ -58,9 +58,7 @@ namespace QuadeTro
             form.AcceptButton = buttonOk;
             form.ShowInTaskbar = false;
 
-            DialogResult dialogResult = form.ShowDialog();
-
-            return dialogResult;
+            return form.ShowDialog();
         }
     }
 }

@@ -561,7 +561,7 @@ namespace QuadeTro
 			ttRbPreMethod.SetToolTip(this.rbPreMethod, "This method has to run before any other\n in order to set a required exactly defined start temperature (see text box below).");
 			
 			ToolTip ttRbMethod = new ToolTip();
-			ttRbPreMethod.SetToolTip(this.rbMethod, "This is a \"normal\" method to process any temperature curve.");
+			ttRbMethod.SetToolTip(this.rbMethod, "This is a \"normal\" method to process any temperature curve.");
 			
 			ToolTip ttName = new ToolTip();
 			ttName.SetToolTip(this.edMethodName, "Enter a short and distinctive name for your mehtod.\nThe name has to be unique.");
@@ -570,7 +570,7 @@ namespace QuadeTro
 			ttDescription.SetToolTip(this.edmlMethodDescription, "Enter a SHORT but clear description for your method if you like.");
 			
 			ToolTip ttCreator = new ToolTip();
-			ttDescription.SetToolTip(this.edNameOfCreator, "Your name or ID if needed.");
+			ttCreator.SetToolTip(this.edNameOfCreator, "Your name or ID if needed.");
 			
 			ToolTip ttFluid = new ToolTip();
 			ttFluid.SetToolTip(this.cmbFluidQuantity, "Select the approximate quantity of the probes to analyze.");
@@ -684,8 +684,8 @@ namespace QuadeTro
 					
 					// The "Method" placeholder left from the method layout is cleared when
 					// switching to a pre-method. Placeholder changes do not count as edits.
-					if (string.IsNullOrEmpty(edMethodName.Text.ToString())) {
-					} else if (edMethodName.Text.ToString()=="Method") {
+					if (string.IsNullOrEmpty(edMethodName.Text)) {
+					} else if (edMethodName.Text=="Method") {
 						edMethodName.Text = "";
 						SomethingChanged = false;
 					}
@@ -720,11 +720,11 @@ namespace QuadeTro
 					
 					bkgLidTemper.Text = "start temperature LID °C:";
 					
-					if (string.IsNullOrEmpty(edMethodName.Text.ToString())) {
+					if (string.IsNullOrEmpty(edMethodName.Text)) {
 						edMethodName.Text = "Method";
 						// changing by program should not count for saving
 						SomethingChanged = false;
-					} else if (edMethodName.Text.ToString()=="") {
+					} else if (edMethodName.Text=="") {
 						edMethodName.Text = "Method";
 						SomethingChanged = false;
 					}
@@ -782,7 +782,7 @@ namespace QuadeTro
 					// The last non-empty creator of a new entry is remembered, and it prefills
 					// later new entries.
 					if (!string.IsNullOrEmpty(edNameOfCreator.Text)) {
-						CreatorUser = edNameOfCreator.Text.ToString();
+						CreatorUser = edNameOfCreator.Text;
 					}
 					if (!string.IsNullOrEmpty(CreatorUser)) {
 						edNameOfCreator.Text = CreatorUser;
@@ -823,7 +823,7 @@ namespace QuadeTro
 						dblTemp = Convert.ToDouble(edStartOrTargetTemper.Text);
 					} catch {
 						edStartOrTargetTemper.BackColor = Color.Red;
-						MessageBox.Show(this,"Start-/Target-Temperature is invalid: " + edStartOrTargetTemper.Text.ToString(), "Validation error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(this,"Start-/Target-Temperature is invalid: " + edStartOrTargetTemper.Text, "Validation error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						edStartOrTargetTemper.Focus();
 						edStartOrTargetTemper.BackColor = SystemColors.Window;
 						return false;
@@ -893,46 +893,46 @@ namespace QuadeTro
 			object Ret = null;
 			
 			//--- here we handle common variables
-			Method pm = new Method();
-			pm.MethodName = edMethodName.Text.ToString();
-			if (!string.IsNullOrEmpty(edNameOfCreator.Text.ToString())) {
-				pm.creator = edNameOfCreator.Text.ToString();
+			Method m = new Method();
+			m.MethodName = edMethodName.Text;
+			if (!string.IsNullOrEmpty(edNameOfCreator.Text)) {
+				m.creator = edNameOfCreator.Text;
 			}
-			if (! string.IsNullOrEmpty(edmlMethodDescription.Text.ToString())) {
-				pm.description = edmlMethodDescription.Text.ToString();
+			if (! string.IsNullOrEmpty(edmlMethodDescription.Text)) {
+				m.description = edmlMethodDescription.Text;
 			}
-			pm.date = dateTimePickerCreated.Value;
+			m.date = dateTimePickerCreated.Value;
 			
 			// handle differing variables
 			if (rbPreMethod.Checked) {
-				PreMethod pm2 = new PreMethod();
-				pm2.MethodName = pm.MethodName;
-				pm2.description = pm.description;
-				pm2.creator = pm.creator;
-				pm2.date = pm.date;
-				pm2.description = pm.description;
+				PreMethod pm = new PreMethod();
+				pm.MethodName = m.MethodName;
+				pm.description = m.description;
+				pm.creator = m.creator;
+				pm.date = m.date;
+				pm.description = m.description;
 				
-				pm2.TargetBlockTemperature = Convert.ToDouble(edStartOrTargetTemper.Text.ToString());
-				pm2.TargetLidTemp = Convert.ToDouble(ed_LidTemper.Text.ToString());
+				pm.TargetBlockTemperature = Convert.ToDouble(edStartOrTargetTemper.Text);
+				pm.TargetLidTemp = Convert.ToDouble(ed_LidTemper.Text);
 				
-				Ret = pm2;
+				Ret = pm;
 			} else {
-				pm.StartBlockTemperature = Convert.ToDouble(edStartOrTargetTemper.Text.ToString());
-				pm.Variant = GetVariantFromCmbSelection();
-				pm.PlateTyp = cmbPlateType.SelectedIndex;
-				pm.FluidQuantity = cmbFluidQuantity.SelectedIndex;
-				pm.PostHeating = rbPostHeatingOn.Checked;
+				m.StartBlockTemperature = Convert.ToDouble(edStartOrTargetTemper.Text);
+				m.Variant = GetVariantFromCmbSelection();
+				m.PlateTyp = cmbPlateType.SelectedIndex;
+				m.FluidQuantity = cmbFluidQuantity.SelectedIndex;
+				m.PostHeating = rbPostHeatingOn.Checked;
 				
-				pm.StartLidTemperature = Convert.ToDouble(ed_LidTemper.Text);
+				m.StartLidTemperature = Convert.ToDouble(ed_LidTemper.Text);
 				// transferring data only possible when method will be changed
 				if (! string.IsNullOrEmpty(MethKey)) {
 					// Keeps PidSet and Steps of the edited method so that changing metadata does
 					// not drop them. The cast holds because the type radios are disabled while
 					// editing, so the entry under MethKey stays a Method.
-					pm.PidSet = ((Method) DictMeth[MethKey]).PidSet;
-					pm.Steps = ((Method) DictMeth[MethKey]).Steps;
+					m.PidSet = ((Method) DictMeth[MethKey]).PidSet;
+					m.Steps = ((Method) DictMeth[MethKey]).Steps;
 				}
-				Ret = pm;
+				Ret = m;
 			}
 			
 			return Ret;
@@ -949,7 +949,7 @@ namespace QuadeTro
 				return;
 			}
 			
-			if (string.IsNullOrEmpty(cmb.Text.ToString())) {
+			if (string.IsNullOrEmpty(cmb.Text)) {
 				if (cmb.Items.Count==1) {
 					cmb.SelectedIndex=0;
 				}
@@ -977,7 +977,7 @@ namespace QuadeTro
 		
 		private void edXmlTypeInput_TextChanged(object sender, EventArgs e)
 		{
-			string AktString = (sender as TextBox).Text.ToString();
+			string AktString = (sender as TextBox).Text;
 			if (!string.IsNullOrEmpty(AktString)) {
 				// Removing a character raises this handler again. A failing text therefore loses
 				// the character before the caret, the one just typed (the last one when the caret
@@ -1085,27 +1085,27 @@ namespace QuadeTro
 				MyOwnerScriptEditor.bgHasToSave = true;
 				// Read in FormClosing while the controls still hold the input; FormClosed clears
 				// them right after.
-				object pm = WndDataToDict();
+				object entry = WndDataToDict();
 				
 				if (string.IsNullOrEmpty(MethKey)) {
 					// create new method
-					DictMeth.Add(edMethodName.Text.ToString(), pm);
+					DictMeth.Add(edMethodName.Text, entry);
 					
 					MyOwnerScriptEditor.DisableCmbFluidEvents = true;
-					MyOwnerScriptEditor.cB_method.Items.Add(edMethodName.Text.ToString());
+					MyOwnerScriptEditor.cB_method.Items.Add(edMethodName.Text);
 					// Index of the item just added: with 3 items it is 2.
 					int NewIndex = MyOwnerScriptEditor.cB_method.Items.Count - 1; // 0-Index Überlauf durch -1
 					MyOwnerScriptEditor.activMethod = NewIndex;
 					MyOwnerScriptEditor.cB_method.SelectedIndex = NewIndex;
 					MyOwnerScriptEditor.DisableCmbFluidEvents = false;
 					
-					MethKey = edMethodName.Text.ToString();
+					MethKey = edMethodName.Text;
 				} else {
 					// update existing one
 					DictMeth.Remove(MethKey);
-					DictMeth.Add(edMethodName.Text.ToString(), pm);
+					DictMeth.Add(edMethodName.Text, entry);
 					// Assumes the owner's selected combo item is the entry being edited.
-					MyOwnerScriptEditor.cB_method.Items[MyOwnerScriptEditor.cB_method.SelectedIndex] = edMethodName.Text.ToString();
+					MyOwnerScriptEditor.cB_method.Items[MyOwnerScriptEditor.cB_method.SelectedIndex] = edMethodName.Text;
 				}
 			}
 		}
