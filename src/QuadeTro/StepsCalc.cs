@@ -25,8 +25,6 @@ namespace QuadeTro
         private const string COLNAME_PID = "pid";
         private const string COLNAME_LID = "LID";
 
-        private static DataPoint dataPoint;
-
         /// <summary>
         /// the protocol time in seconds and the number of steps
         /// </summary>
@@ -145,14 +143,12 @@ namespace QuadeTro
                 seconds = serie.Points[serie.Points.Count - 1].XValue;
                 if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
                     seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
-                dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
-                serie.Points.Add(dataPoint);
+                serie.Points.Add(new DataPoint(
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
-                dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
-                serie.Points.Add(dataPoint);
+                serie.Points.Add(new DataPoint(
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 steps++;
 
@@ -213,9 +209,8 @@ namespace QuadeTro
                     seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
                 }
 
-                dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
-                serie.Points.Add(dataPoint);
+                serie.Points.Add(new DataPoint(
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
 
@@ -236,9 +231,8 @@ namespace QuadeTro
 
                 // The plateau end point includes the overshoot time although the curve stays at
                 // the plateau temperature.
-                dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
-                serie.Points.Add(dataPoint);
+                serie.Points.Add(new DataPoint(
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 steps++;
 
@@ -282,9 +276,8 @@ namespace QuadeTro
                 seconds = serie.Points[serie.Points.Count - 1].XValue;
                 if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
                     seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
-                dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
-                serie.Points.Add(dataPoint);
+                serie.Points.Add(new DataPoint(
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
 
@@ -300,9 +293,8 @@ namespace QuadeTro
                 }
                 seconds += overshoot;
 
-                dataPoint = new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]);
-                serie.Points.Add(dataPoint);
+                serie.Points.Add(new DataPoint(
+                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
 
                 steps++;
 
