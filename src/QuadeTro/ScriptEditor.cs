@@ -835,7 +835,7 @@ namespace QuadeTro
 
                 if (sender.ToString() == deleteMethodToolStripMenuItem.Text)
                 {
-                    DeleteMethodGSc();
+                    DeleteMethodAndReload();
                 }
 
                 if (sender.ToString() == resetMethodToolStripMenuItem.Text)
@@ -1258,7 +1258,7 @@ namespace QuadeTro
 
         // Methode zum Löschen einer Methode aus dMethodSet aber auch aus cB_method und der Datatable
 
-        private void DeleteMethodGSc()
+        private void DeleteMethodAndReload()
         {
             // Removes the entry, then rebuilds everything from the remaining set through
             // Load_MethodSet, which reselects the first method.
