@@ -1055,7 +1055,6 @@ namespace QuadeTro
         {
             string FileName = string.Empty;
             OpenFileDialog OpenFileDialog = new OpenFileDialog();
-            MethodSet TempMethodSet = new MethodSet();
             OpenFileDialog.Filter = fileDialog;
             OpenFileDialog.Title = "Open a XML File";
             if (OpenFileDialog.ShowDialog() == DialogResult.OK)
@@ -2028,14 +2027,14 @@ namespace QuadeTro
             chart.Series.Clear();
             try
             {
-                int value_1;
-                MethSeries temp_chart;
+                int steps;
+                MethSeries methodSeries;
                 // Starts at 1 to skip the template. Every method table is run through the
                 // calculation with a 25 °C start; the first exception shows its message and stops
                 // the remaining tables.
                 for (int i = 1; i < Source_DataTable.Count; i++)
                 {
-                    StepsCalc.GetSeries(out value_1, out temp_chart, Source_DataTable[i], 25);
+                    StepsCalc.GetSeries(out steps, out methodSeries, Source_DataTable[i], 25);
                     StepsCalc.TimeCalc(Source_DataTable[i]);
                     chart.Series.Clear();
                 }
@@ -3352,7 +3351,7 @@ namespace QuadeTro
 
             string errorString = "";
 
-            double timeDiff;
+            double temperDiff;
             double timeSlope;
             double timePlateau;
 
@@ -3365,8 +3364,8 @@ namespace QuadeTro
             {
                 if (!String.IsNullOrEmpty(tB_startTemp.Text))
                 {
-                    timeDiff = Math.Abs(System.Convert.ToDouble(tB_startTemp.Text) - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value);
-                    timeSlope = timeDiff / (double)dataGridView[COLNAME_SLOPE, e.RowIndex].Value;
+                    temperDiff = Math.Abs(System.Convert.ToDouble(tB_startTemp.Text) - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value);
+                    timeSlope = temperDiff / (double)dataGridView[COLNAME_SLOPE, e.RowIndex].Value;
                     timePlateau = (double)dataGridView[COLNAME_PLAT_TIME, e.RowIndex].Value;
                     if (!((timeSlope + timePlateau) >= 1))
                     {
@@ -3381,16 +3380,16 @@ namespace QuadeTro
             }
             else
             {
-                timeDiff = 0;
+                temperDiff = 0;
                 try
                 {
                     // When the previous row's temperature cannot be cast (an empty DBNull cell
                     // throws InvalidCastException), the row two above is used instead, or the
                     // start temperature box for row 1.
-                    timeDiff = Math.Abs((double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 1].Value - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value);
+                    temperDiff = Math.Abs((double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 1].Value - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value);
                 }
-                catch (InvalidCastException) { timeDiff = Math.Abs((e.RowIndex > 1 ? (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 2].Value : System.Convert.ToDouble(tB_startTemp.Text)) - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value); }
-                timeSlope = timeDiff / (double)dataGridView[COLNAME_SLOPE, e.RowIndex].Value;
+                catch (InvalidCastException) { temperDiff = Math.Abs((e.RowIndex > 1 ? (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex - 2].Value : System.Convert.ToDouble(tB_startTemp.Text)) - (double)dataGridView[COLNAME_PLAT_TEMP, e.RowIndex].Value); }
+                timeSlope = temperDiff / (double)dataGridView[COLNAME_SLOPE, e.RowIndex].Value;
                 timePlateau = (double)dataGridView[COLNAME_PLAT_TIME, e.RowIndex].Value;
                 if (!((timeSlope + timePlateau) >= 1))
                 {
