@@ -1397,6 +1397,13 @@ namespace QuadeTro
             }
 
             MetaDataDlg.ShowDialog(this, dMethodSet, cB_method.Text);
+            // Mono's combo raises no SelectedIndexChanged when the dialog sets the item, so the
+            // entry is selected again, as above, to show its new data.
+            if (MetaDataDlg.InputValid)
+            {
+                cB_method.SelectedIndex = -1;
+                cB_method.SelectedIndex = BackupMethodIndex;
+            }
         }
 
         /// <summary>
@@ -1756,6 +1763,7 @@ namespace QuadeTro
                     tB_startTemp.Text = ((PreMethod)dMethodSet[((ComboBox)sender).Text]).TargetBlockTemperature.ToString();
                     tB_startTempLID.Text = ((PreMethod)dMethodSet[((ComboBox)sender).Text]).TargetLidTemp.ToString();
                     dataGridView.Visible = false;
+                    SetMethodElements(dMethodSet[((ComboBox)sender).Text]);
                     SetPreMethodGuiElements();
                 }
             }

@@ -53,6 +53,8 @@ namespace QuadeTro.Tests
             Assert.Same(before.PidSet, renamed.PidSet);
             Assert.Equal(3, renamed.Steps.Count);
             Assert.Equal(before.date, renamed.date);
+            // the main window shows the new data right after OK
+            Assert.Equal("30", Ui.Run(() => ed.tB_startTemp.Text));
 
             // a pre-method keeps its lid temperature; a well type is picked only where none is shown
             var pre = (PreMethod)Steps.Set(ed)["Pre"];
@@ -160,6 +162,8 @@ namespace QuadeTro.Tests
             Assert.Equal("00.00:10:00", Ui.Run(() => Ui.Field<Label>(ed, "l_totalTime").Text));
             Assert.True(Ui.Run(() => Ui.Field<Chart_preMethod>(ed, "chart_preMethod").Visible && !Steps.Grid(ed).Visible));
             Assert.Equal("40", Ui.Run(() => ed.tB_startTemp.Text));
+            // the pre-method's own description (none), not the method's shown before
+            Assert.Equal("", Ui.Run(() => ed.tB_description.Text));
         }
 
         [Fact]
