@@ -82,37 +82,8 @@ namespace QuadeTro
         /// <param name="activDataTable">current data table</param>
         public static void TimeCalc(DataTable activDataTable)
         {
-            MethSeries serie = new MethSeries();
-            serie.Points.Add(new DataPoint(0, 0.00));
-
-            int steps = 0;
-            double seconds = 0;
-
-            for (int i = 0; i <= activDataTable.Rows.Count - 1; i++)
-            {
-                if ((double)activDataTable.Rows[i][COLNAME_SLOPE] > 0)
-                    seconds += Math.Abs((double)activDataTable.Rows[i][COLNAME_PLAT_TEMP] - serie.Points[serie.Points.Count - 1].YValues[0]) / (double)activDataTable.Rows[i][COLNAME_SLOPE];
-                serie.Points.Add(new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
-
-                seconds += (double)activDataTable.Rows[i][COLNAME_PLAT_TIME];
-                serie.Points.Add(new DataPoint(
-                    seconds, (double)activDataTable.Rows[i][COLNAME_PLAT_TEMP]));
-
-                steps++;
-
-                ///jump
-                if ((int)activDataTable.Rows[i][COLNAME_LOOPS] > 0 && (int)activDataTable.Rows[i][COLNAME_GOTO] > 0)
-                {
-                    for (int count = 0; count < (int)activDataTable.Rows[i][COLNAME_LOOPS]; count++)
-                    {
-                        if (i >= (int)activDataTable.Rows[i][COLNAME_GOTO])
-                        {
-                            TimeCalc((int)activDataTable.Rows[i][COLNAME_GOTO], i + 1, serie, activDataTable, ref seconds, ref steps);
-                        }
-                    }
-                }
-            }
+            // The same calculation as above; the caller only needs its checks.
+            TimeCalc(out _, activDataTable);
         }
 
         /// <summary>
